@@ -1,0 +1,47 @@
+using UnityEngine;
+
+public class HudTextBehaviour : MonoBehaviour {
+
+	/// <summary>
+	/// This field hides the inherited Component.guiText. It is set in Start, so SetText calls made
+	/// before Start are ignored.
+	/// </summary>
+	private TextMesh guiText;
+
+	// Use this for initialization
+	void Start () {
+		guiText = gameObject.GetComponent<TextMesh> ();
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+	
+	/// <summary>
+	/// Sets the text.
+	/// </summary>
+	/// <param name='x'>
+	/// Número passado como parâmetro
+	/// </param>
+	public void SetText( int x ) {
+		// For example, SetText(42) shows "42".
+		string tmp = string.Format("{0}", x);
+		if (guiText != null) {
+			guiText.text = tmp;		
+		}
+	}
+	
+	/// <summary>
+	/// Sets the text.
+	/// </summary>
+	/// <param name='s'>
+	/// String passada como parâmetro.
+	/// </param>
+	public void SetText( string s ) {
+		string tmp = string.Format("{0}", s);
+		if (guiText != null) {
+			guiText.text = tmp;	
+		}
+	}
+}
