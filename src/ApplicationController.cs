@@ -543,10 +543,12 @@ public class ApplicationController : MonoBehaviour {
 	
 	public static void SetNewEgg()
 	{
+		SetNewEgg(GetFreeNestId());
 	}
 
 	public static void SetNewEgg(int idNest)
 	{
+		PlayerPrefs.SetString("NestEgg" + idNest, DateTime.Now.AddSeconds(UnityEngine.Random.Range(instance.minTimeToOpenEgg, instance.maxTimeToOpenEgg)).ToString());
 	}
 
 	/// <summary>

@@ -18,6 +18,8 @@ public class ButtonSendMessage : MonoBehaviour
 	/// True sends to this object and its ancestors; false sends to this object's components only.
 	/// </summary>
 	public bool isMessageUp = true;
+	// Sent with the message when set: MailBoxBehaviour gives its buttons the nest id.
+	public object parameter;
 	
 	
 	
@@ -66,6 +68,7 @@ public class ButtonSendMessage : MonoBehaviour
 	#region BUTTON_EVENTS
 	private void OnStateChanged(object sender, TouchScript.Events.GestureStateChangeEventArgs e)
 	{
+		if (!enabled) return;
 		switch (e.State)
 		{
 		// Sound plays on press, so it also plays for taps that later fail or cancel.
@@ -101,24 +104,24 @@ public class ButtonSendMessage : MonoBehaviour
 			{
 				if (!isRequireReceiver) 
 				{					
-					SendMessage(messageToSend, SendMessageOptions.DontRequireReceiver);
+					SendMessage(messageToSend, parameter, SendMessageOptions.DontRequireReceiver);
 				} 
 				else  
 				{				
 					// RequireReceiver makes Unity log an error when no component handles the
 					// message.
-					SendMessage(messageToSend, SendMessageOptions.RequireReceiver);				
+					SendMessage(messageToSend, parameter, SendMessageOptions.RequireReceiver);				
 				}
 			} 
 			else 
 			{
 				if (!isRequireReceiver) 
 				{					
-					SendMessageUpwards(messageToSend, SendMessageOptions.DontRequireReceiver);
+					SendMessageUpwards(messageToSend, parameter, SendMessageOptions.DontRequireReceiver);
 				} 
 				else  
 				{				
-					SendMessageUpwards(messageToSend, SendMessageOptions.RequireReceiver);				
+					SendMessageUpwards(messageToSend, parameter, SendMessageOptions.RequireReceiver);				
 				}	
 			}			
 		}
@@ -126,6 +129,17 @@ public class ButtonSendMessage : MonoBehaviour
 		{
 			Debug.LogError("BUTTON "+gameObject.name+" DON'T HAVE A MESSAGE TO SEND. USELESS BUTTON");
 		}
+	}
+	
+	// FieldsController enables the button only while all its fields are valid.
+	void MSGEnableButton()
+	{
+		enabled = true;
+	}
+	
+	void MSGDisableButton()
+	{
+		enabled = false;
 	}
 	
 	#endregion

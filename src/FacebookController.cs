@@ -1007,7 +1007,7 @@ public class FacebookController : MonoBehaviour {
 	// -------------------------------------
 	void EventLoginOk() {
 		res += "EventLoginOk\n";
-		if (Application.loadedLevel.Equals("Settings_Uga")) {
+		if (Application.loadedLevelName.Equals("Settings_Uga")) {
 			_connectButton.SendMessage("MSGFaceIn", SendMessageOptions.DontRequireReceiver);
 		}
 		newState = FaceBookStates.ST_07_CONNECTED;

@@ -77,7 +77,7 @@ public class FacebookRanking
 						scoreToBeat = keyPair.Value.score;
 						Debug.Log("candidate2 found " + keyPair.Value.name + " with " + keyPair.Value.score);
 					}
-					else if (keyPair.Value.score >= tempScore)
+					else if (id.Equals(myId))
 					{
 						id = keyPair.Key;
 						scoreToBeat = keyPair.Value.score;

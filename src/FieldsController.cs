@@ -134,6 +134,7 @@ public class FieldsController : MonoBehaviour
 	{
 		if (!lastUpdateFormChecked)
 		{
+			MSGRequestFocus("none");
 			if (IsAllFieldsValid())
 			{
 				sendButton.SendMessage("MSGEnableButton");
@@ -142,7 +143,6 @@ public class FieldsController : MonoBehaviour
 			{
 				sendButton.SendMessage("MSGDisableButton");
 			}
-			MSGRequestFocus("none");
 			lastUpdateFormChecked = true;
 		}
 	}

@@ -1147,6 +1147,12 @@ public class GameControl : MonoBehaviour {
 		nonVRCamera.transform.parent.GetComponent<PlayMakerFSM>().Fsm.Event("boost");
 		nonVRCamera.transform.parent.GetComponent<CameraMoveBehaviour>().incFov = 10;
 		
+		int boostStart = points;
+		while(points < boostStart + boostPoints)
+		{
+			yield return null;
+		}
+		StopBoost();
 	}
 	
 	

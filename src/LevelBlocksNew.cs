@@ -376,7 +376,7 @@ public class LevelBlocksNew : MonoBehaviour {
 
 		hardBlocks = new Block[hardBlocksCount];
 
-		initialBlock = new Block[initialBlocksCount];
+		initialBlock = new Block[this.initialBlocksCount];
 
 	availableEasyIndexes = new HashSet<int>();
 

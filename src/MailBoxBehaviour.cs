@@ -65,8 +65,8 @@ public class MailBoxBehaviour : MonoBehaviour {
 	public void SetNestID(int id){
 		idMailBox = id;
 		// Child buttons send the nest id as their parameter.
-		ButtonSendMessageBehaviour[] b = GetComponentsInChildren<ButtonSendMessageBehaviour>();
-		foreach(ButtonSendMessageBehaviour bs in b){
+		ButtonSendMessage[] b = GetComponentsInChildren<ButtonSendMessage>();
+		foreach(ButtonSendMessage bs in b){
 			bs.parameter = id;
 		}
 	}

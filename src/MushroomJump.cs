@@ -34,6 +34,7 @@ public class MushroomJump : MonoBehaviour
 	{
 		if(other.gameObject.CompareTag("Player"))
 		{
+			Init();
 			fx.Play();
 			
 			player.jumpFsm.Fsm.Event("mushroom");

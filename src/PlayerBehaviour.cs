@@ -173,7 +173,7 @@ public class PlayerBehaviour : MonoBehaviour {
 		}
 
 		//enemy
-		if (ApplicationController.instance.GetSelectChar() == ApplicationController.Characters.TROLL)
+		if (selectedCharacter == chars[0])
 		{
 			selectedEnemy = chars[1];
 		}else

@@ -9,7 +9,7 @@ public class SkateForm : MonoBehaviour
 	public Text fieldNome;
 	public Text fieldIdade;
 
-	public Button send;
+	public UnityEngine.UI.Button send;
 
 	void Start()
 	{
