@@ -51,13 +51,24 @@ public static class Commands
 			break;
 		case "drag":
 			Vector3 d = new Vector3(Number(w[2]), Number(w[3]), 0);
-			foreach (PanGesture p in Gestures(w[1], typeof(PanGesture)))
+			foreach (Gesture g in Gestures(w[1], typeof(PanGesture), typeof(SimpleTapGesture)))
 			{
-				p.SetState(Gesture.GestureState.Began);
-				p.WorldDeltaPosition = d;
-				p.SetState(Gesture.GestureState.Changed);
-				p.WorldDeltaPosition = Vector3.zero;
-				p.SetState(Gesture.GestureState.Ended);
+				PanGesture p = g as PanGesture;
+				g.ScreenPosition = new Vector2(Screen.width / 2, Screen.height / 2);
+				g.SetState(Gesture.GestureState.Began);
+				Engine.Step();
+				g.ScreenPosition += new Vector2(d.x, d.y);
+				if (p != null)
+				{
+					p.WorldDeltaPosition = d;
+				}
+				g.SetState(Gesture.GestureState.Changed);
+				Engine.Step();
+				if (p != null)
+				{
+					p.WorldDeltaPosition = Vector3.zero;
+				}
+				g.SetState(Gesture.GestureState.Ended);
 			}
 			break;
 		case "click":
@@ -86,6 +97,10 @@ public static class Commands
 			break;
 		case "look":
 			Cardboard.SDK.SetHeadPose(Quaternion.Euler(Number(w[2]), Number(w[1]), Number(w[3])));
+			break;
+		case "mode":
+			ApplicationController.instance.gameMode = (ApplicationController.GameMode)Enum.Parse(typeof(ApplicationController.GameMode), w[1]);
+			ApplicationController.instance.gameInput = (ApplicationController.GameInput)Enum.Parse(typeof(ApplicationController.GameInput), w[2]);
 			break;
 		case "online":
 			Application.internetReachability = w[1] == "yes" ? NetworkReachability.ReachableViaLocalAreaNetwork : NetworkReachability.NotReachable;
@@ -125,12 +140,12 @@ public static class Commands
 			GUIText gui = o.GetComponent<GUIText>();
 			UnityEngine.UI.Text ui = o.GetComponent<UnityEngine.UI.Text>();
 			string text = mesh != null ? mesh.text : gui != null ? gui.text : ui != null ? ui.text : null;
-			if (text != null)
+			if (text != null && (o.renderer == null || o.renderer.enabled))
 			{
 				output.WriteLine("  " + o.name + ": " + text);
 			}
 		}
-		for (; shownLog < Engine.Log.Count; shownLog++)
+		for (shownLog = Math.Min(shownLog, Engine.Log.Count); shownLog < Engine.Log.Count; shownLog++)
 		{
 			output.WriteLine("log " + Engine.Log[shownLog]);
 		}

@@ -440,7 +440,7 @@ public class GameControl : MonoBehaviour {
 				// Time.deltaTime*100 converts the frame's seconds into centiseconds.
 				miliseconds  -= (Time.deltaTime*100);  
 		
-				timeText.text = string.Format("{0:00}:{1:00}.{2:00}", minutes, seconds, miliseconds); 	
+				timeText.text = string.Format("{0:00}:{1:00}.{2:00}", minutes, seconds, Mathf.Max(miliseconds, 0)); 	
 			
 				// The run ends when all three parts reach zero.
 				if (minutes <= 0 && seconds <= 0 && miliseconds <= 0)
@@ -1227,6 +1227,7 @@ public class GameControl : MonoBehaviour {
 	{
 		if(introAnimationEnded)
 		{
+			nonVRCamera.transform.localPosition = Vector3.Lerp(cameraPositionLeft, cameraPositionRight, amount);
 		}
 	}
 	

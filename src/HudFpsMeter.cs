@@ -65,6 +65,7 @@ public class HudFpsMeter : MonoBehaviour
 			{
 				fpsTotal = fps;
 			}
+			else
 			fpsTotal += fps;
 			
 			

@@ -471,7 +471,7 @@ public class PlayerBehaviour : MonoBehaviour {
 				}
 		if (gameControl.saveMeCount > 0) {
 			saveMeBtn.NextLevel();
-			yield return true;
+			yield break;
 		}
 		GameObject.FindGameObjectWithTag("HudCamera").GetComponent<HudCameraController>().ActivateSaveMeHud();
 		if(gameControl.useVirtualReality) {

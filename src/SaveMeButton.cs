@@ -2,10 +2,11 @@ using UnityEngine;
 using TouchScript.Gestures;
 using TouchScript.Events;
 
-// The save-me offer after death: a tap continues the run once, NextLevel closes the run and goes to the results.
+// The save-me offer after death: a tap continues the run once, NextLevel closes the run and shows the results.
 public class SaveMeButton : MonoBehaviour {
 
 	public GameObject screen;
+	public GameObject results;
 
 	void Start () {
 		if (GetComponent<TapGesture>() != null)
@@ -24,6 +25,7 @@ public class SaveMeButton : MonoBehaviour {
 	{
 		screen.SetActive(false);
 		GameControl._instance.saveMeCount++;
+		ApplicationController.instance.UseSave();
 		PlayerBehaviour._instance.Save();
 	}
 
@@ -36,9 +38,6 @@ public class SaveMeButton : MonoBehaviour {
 		app.SetMatchCoins(player.coinsCount);
 		app.SetTotalStars(app.GetTotalStars() + player.coinsCount);
 		PlayerPrefs.Save();
-		if (app.GotRecord())
-			Application.LoadLevel("NewHighscore");
-		else
-			Application.LoadLevel("End_Game_Skate");
+		results.SetActive(true);
 	}
 }

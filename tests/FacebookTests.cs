@@ -103,10 +103,14 @@ public class FacebookTests : World
 		Assert.Equal(new[] { 500, 900 }, Facebook.instance.postedScores);
 
 		Run("load GameScene", "wait 1");
-		Assert.Equal("20", Text("FriendToBeatPoints"));
+		Assert.Equal("20", Text("FriendToBeatScore"));
 		Assert.Equal("friend_Caio", Commands.Find("FriendToBeatFace").renderer.material.mainTexture.name);
-		Run("wait 3");
-		Assert.Equal("40", Text("FriendToBeatPoints"));
+		for (int i = 0; i < 300 && GameControl._instance.points <= 20; i++)
+		{
+			Engine.Step();
+		}
+		Run("wait 0.1");
+		Assert.Equal("40", Text("FriendToBeatScore"));
 	}
 
 	// From the menu to the results with 500 stars: logged out, the results pop up the survey form; fill it in.
@@ -165,11 +169,8 @@ public class FacebookTests : World
 	[Fact]
 	public void FriendToBeatIsTheLowestScoreNotYetPassedThenMyOwn()
 	{
-		Dictionary<string, FacebookPlayer> ranking = new Dictionary<string, FacebookPlayer>();
-		foreach (FacebookPlayer p in new[] { new FacebookPlayer("me", "Ana", 50, null), new FacebookPlayer("b", "Bia", 300, null), new FacebookPlayer("c", "Caio", 120, null), new FacebookPlayer("d", "Duda", 80, null) })
-		{
-			ranking.Add(p.id, p);
-		}
+		Dictionary<string, FacebookPlayer> ranking = new[] { ("me", 50), ("duda", 80), ("bia", 300), ("caio", 120) }
+			.ToDictionary(p => p.Item1, p => new FacebookPlayer(p.Item1, p.Item1, p.Item2, null));
 		FacebookRanking rank = new FacebookRanking("me", ranking);
 		Assert.Equal(80, rank.scoreToBeat);
 		Assert.False(rank.UpdateMyScore(80));

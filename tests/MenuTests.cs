@@ -72,7 +72,7 @@ public class MenuTests : World
 		Assert.Equal("Store", Application.loadedLevelName);
 		Run("load CharacterSelect", "tap BackIcon");
 		Assert.Equal("MainMenu", Application.loadedLevelName);
-		Run("load CharacterSelect", "key Escape");
+		Run("load CharacterSelect", "key Escape", "wait 0.1");
 		Assert.Equal("MainMenu", Application.loadedLevelName);
 		Run("press QuickRun");
 		Assert.Equal("Loading", Application.loadedLevelName);

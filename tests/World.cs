@@ -20,7 +20,6 @@ public abstract class World : IDisposable
 		Engine.Reset();
 		Prime31.EtceteraAndroid.Reset();
 		Prime31.Facebook.Reset();
-		Prime31.Facebook.Reset();
 		PlayerPrefs.filePath = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N") + ".prefs");
 	}
 

@@ -118,7 +118,7 @@ public static partial class Scenes
 		FacebookCheckObj();
 		FacebookGameplayBehavior fb = Obj("FriendToBeat", parent).AddComponent<FacebookGameplayBehavior>();
 		fb.gameObject.AddComponent<MeshRenderer>();
-		fb.scoreText = Label("FriendToBeatPoints", fb.gameObject).gameObject;
+		fb.scoreText = Label("FriendToBeatScore", fb.gameObject).gameObject;
 		fb.scoreText.AddComponent<MeshRenderer>();
 		fb.faceTexture = Obj("FriendToBeatFace", fb.gameObject);
 		fb.faceTexture.AddComponent<MeshRenderer>();

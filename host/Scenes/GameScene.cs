@@ -185,6 +185,7 @@ public static partial class Scenes
 		cut.moveOff = gc.skyPlane;
 		gc.cutSceneController = cut;
 		gc.initialAnimationController = intro;
+		Modes(gc, vr, hud, rig, cardboard);
 
 		// The track, with its transition block.
 		LevelBlocksNew level = Obj("Level").AddComponent<LevelBlocksNew>();
@@ -193,6 +194,8 @@ public static partial class Scenes
 		level.blockWaitTime = 1;
 		level.transitionBlock = Prefab("Transition", Block.Dificulty.easy, Block.Theme.Transition, 2).GetComponent<Block>();
 		level.transitionBlock.transform.parent = level.transform;
+		FriendToBeat(null);
+		EndOfRun(pb, hud, am);
 	}
 
 	static GameObject Off(string name, GameObject parent)

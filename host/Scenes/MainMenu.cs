@@ -16,6 +16,8 @@ public static partial class Scenes
 		ApplicationController app = Obj("ApplicationController").AddComponent<ApplicationController>();
 		app.loadingPopUp = Obj("LoadingPopUp", app.gameObject);
 		app.loadingPopUp.AddComponent<LoadingPopUp>();
+		app.minTimeToOpenEgg = 60;
+		app.maxTimeToOpenEgg = 180;
 		FacebookCheckObj();
 		ButtonPlayMainManuBehaviour play = MenuTap<ButtonPlayMainManuBehaviour>("Play");
 		play.loadSceneName = "CharacterSelect";
@@ -23,6 +25,9 @@ public static partial class Scenes
 		MenuTap<GoToStoreButton>("Store");
 		MenuTap<ButtonConnectFacebookMainMenuBehaviour>("FacebookConnect");
 		MenuTap<LoadSceneButton>("Settings").loadSceneName = "Settings_Uga";
+		MenuTap<LoadSceneButton>("EggsFarm").loadSceneName = "EggsFarm";
+		MenuTap<LoadSceneButton>("Dinoteca").loadSceneName = "Dinoteca";
+		MenuTap<LoadSceneButton>("Book").loadSceneName = "Book";
 		Obj("QuickRun").AddComponent<TouchScript.Gestures.PressGesture>().gameObject.AddComponent<NewGameButtonBehaviour>().loadSceneName = "Loading";
 		Obj("RemoveAds").AddComponent<AdsFreeDisable>();
 		AudioSource music = Obj("MenuMusic").AddComponent<AudioSource>();

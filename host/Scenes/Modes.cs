@@ -1,0 +1,92 @@
+// GameScene's downhill and VR parts (the `mode` command picks them): the tilt and head steering values, the front
+// detector that stops a downhill runner at a BlockDie, the step-back state of GameControl's animator, the downhill
+// camera's positions, the gaze pointer with its circle, and the VR save-me panel in front of the rig with its gaze
+// buttons: continue (PointSendMessage to a SaveMeButton) and menu (PointChangeScene).
+using System;
+using UnityEngine;
+
+public static partial class Scenes
+{
+	static void Modes(GameControl gc, CardboardGameController vr, HudCameraController hud, GameObject rig, GameObject cardboard)
+	{
+		gc.cameraPositionLeft = new Vector3(1.5f, 0, 0);
+		gc.cameraPositionRight = new Vector3(-1.5f, 0, 0);
+		gc.gameObject.AddComponent<BackState>();
+		vr.accelSideSpeedAccelerometer = vr.accelSideSpeedCardBoard = 0.2f;
+		vr.leftAngleLimit = vr.downAngleLimit = 45;
+		vr.rightAngleLimit = vr.upAngleLimit = 315;
+		vr.minAccelToTriggerRightLeft = vr.minAccelToTriggerUpDown = 400;
+		GameObject p = vr.MainCharacterObject;
+		// The front detector meets only downhill's obstacles (a physics layer in the scene; here it is on in downhill only).
+		GameObject front = Obj("DownhillDetector", new Vector3(0, 1, 2.5f), p);
+		Trigger(front, Vector3.zero, new Vector3(1.2f, 1, 2)).gameObject.AddComponent<DownhillTriggerDetector>();
+		front.SetActive(ApplicationController.instance.gameMode == ApplicationController.GameMode.Downhill);
+		// The side detectors clear the floor.
+		vr.left.GetComponent<BoxCollider>().center = vr.right.GetComponent<BoxCollider>().center = new Vector3(0, 0.25f, 0);
+
+		Gaze gaze = Obj("GazePointer", cardboard.transform.GetChild(0).gameObject).AddComponent<Gaze>();
+		gaze.desactiveOnStart = true;
+		gaze.circle = Obj("Circle", gaze.gameObject).AddComponent<UnityEngine.UI.Image>();
+		gaze.circle.fillAmount = 0;
+		GameObject panel = hud.saveMeHudCardboard;
+		panel.transform.parent = rig.transform;
+		panel.transform.localPosition = new Vector3(0, 0, 6);
+		PlayerBehaviour pb = p.GetComponent<PlayerBehaviour>();
+		pb.coinsHudCardboard.transform.parent = pb.pointsHudCardboard.transform.parent = panel.transform;
+		PointSendMessage resume = GazeButton("ContinueVR", panel, -2).AddComponent<PointSendMessage>();
+		resume.target = resume.gameObject;
+		resume.message = "SaveMe";
+		resume.gameObject.AddComponent<SaveMeButton>().screen = panel;
+		resume.gameObject.GetComponent<GazeTrigger>().gazedAt = resume.SetGazedAt;
+		PointChangeScene menu = GazeButton("MenuVR", panel, 2).AddComponent<PointChangeScene>();
+		menu.sceneName = "MainMenu";
+		menu.GetComponent<GazeTrigger>().gazedAt = menu.SetGazedAt;
+	}
+
+	static GameObject GazeButton(string name, GameObject panel, float x)
+	{
+		GameObject b = Label(name, panel, name).gameObject;
+		b.transform.localPosition = new Vector3(x, 0, 0);
+		b.AddComponent<BoxCollider>().size = new Vector3(1.5f, 1, 0.2f);
+		b.AddComponent<GazeTrigger>();
+		return b;
+	}
+}
+
+// Scene data playing an EventTrigger: the gaze's pointer enter and exit call what the inspector wired.
+public class GazeTrigger : MonoBehaviour
+{
+	public Action<bool> gazedAt;
+
+	void OnPointerEnter()
+	{
+		gazedAt(true);
+	}
+
+	void OnPointerExit()
+	{
+		gazedAt(false);
+	}
+}
+
+// Scene data playing GameControl's animator controller: the "back" trigger runs the step-back state, whose clip ends
+// with the event BackSpeedAfterHitOnDownhill.
+public class BackState : MonoBehaviour
+{
+	float end = float.MaxValue;
+
+	void Update()
+	{
+		Animator a = GetComponent<Animator>();
+		if (a.IsTriggerSet("back"))
+		{
+			a.ResetTrigger("back");
+			end = Time.time + 1;
+		}
+		if (a.enabled && Time.time >= end)
+		{
+			end = float.MaxValue;
+			SendMessage("BackSpeedAfterHitOnDownhill");
+		}
+	}
+}
