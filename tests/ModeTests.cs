@@ -53,10 +53,10 @@ public class ModeTests : World
 		Assert.True(Until(() => Gc.timesup, 2.1f));
 		Assert.True(Gc.gameEnded);
 		Assert.Equal("00:00.00", Gc.timeText.text);
-		Run("wait 0.1");
-		Assert.True(Named("TimesUp").activeInHierarchy);
+		shown = Run("wait 0.1", "show");
+		Assert.Contains("TimesUp: Tempo esgotado!", shown);
+		Assert.DoesNotContain("Time:", shown);
 		Assert.False(Named("InsaneEnd").activeSelf);
-		Assert.DoesNotContain("Time", Run("show"));
 	}
 
 	[Fact]

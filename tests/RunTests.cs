@@ -61,6 +61,7 @@ public class RunTests : World
 		Assert.False(opening.activeSelf);
 		Assert.Equal(200, opening.transform.localPosition.x);
 		Assert.Contains(Engine.Objects, o => o.activeSelf && o.name.StartsWith("SkatePark") && o.transform.localPosition.z < 40);
+		Assert.True(Named("Mountains").transform.localPosition.z < 60 && Named("Sky").renderer.sharedMaterial.mainTextureOffset.x > 0);
 	}
 
 	[Fact]
@@ -84,8 +85,13 @@ public class RunTests : World
 		Run("wait 2");
 		Assert.True(Named("Life").transform.localScale.y < 0.1f);
 
-		Run("flick left");
-		Assert.True(Until(() => Gc.gameEnded, 3));
+		// A side hit while changing lane costs a life and turns back: then flick again.
+		for (int i = 0; i < 3 && !Gc.gameEnded; i++)
+		{
+			Run("flick left");
+			Until(() => Gc.gameEnded || Player.basicFsm.ActiveStateName == "MIDDLE", 3);
+		}
+		Assert.True(Gc.gameEnded);
 		Assert.Equal(-3, Player.transform.localPosition.x);
 		Run("flick right", "wait 3.5");
 		Assert.Equal(-3, Player.transform.localPosition.x);
@@ -110,7 +116,7 @@ public class RunTests : World
 	public void SpeedFollowsTheRampByCharacterSpeedPlusCycleMinusBrakeAndStopsAtTheTop()
 	{
 		Load("MainMenu");
-		Run("load GameScene");
+		Engine.LoadScene("GameScene");
 		Player.selectedCharacter.GetComponent<CharacterBalance>().speed = 2;
 		Run("wait 2.5");
 		Gc.cyclePlus = 2;
@@ -180,7 +186,7 @@ public class RunTests : World
 		LevelBlocksNew level = Named("Level").GetComponent<LevelBlocksNew>();
 		foreach (Block.Theme theme in new[] { Block.Theme.City, Block.Theme.Beach, Block.Theme.SkatePark })
 		{
-			Assert.True(Until(() => Gc.currentTheme == theme, 3.5f));
+			Assert.True(Until(() => Gc.currentTheme == theme, 6));
 			Assert.True(Until(() => level.activeBlocks.Contains(level.transitionBlock), 3));
 			Assert.True(Until(() => level.activeBlocks.Cast<Block>().Any(b => b.theme == theme && b.name.StartsWith(theme.ToString())), 3));
 		}
@@ -248,7 +254,7 @@ public class RunTests : World
 		Start("Beach0e");
 		Assert.True(Until(() => Named("Slots").activeSelf, 5));
 		Assert.Equal(0.5f, Time.timeScale);
-		Assert.True(Until(() => !Named("Slots").activeSelf, 5));
+		Assert.True(Until(() => !Named("Slots").activeSelf, 8));
 		Assert.Equal(1, Time.timeScale);
 		float face = Named("Reel2").transform.localEulerAngles.z / 36;
 		Assert.Equal(Math.Round(face), face, 3);

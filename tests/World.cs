@@ -18,6 +18,7 @@ public abstract class World : IDisposable
 	protected World()
 	{
 		Engine.Reset();
+		UnityEngine.Random.seed = 1;
 		Prime31.EtceteraAndroid.Reset();
 		Prime31.Facebook.Reset();
 		PlayerPrefs.filePath = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N") + ".prefs");

@@ -36,7 +36,8 @@ public static partial class Scenes
 		gc.boostPoints = 1500;
 		gc.themeBg = new Texture[] { new Texture("SkatePark"), new Texture("City"), new Texture("Beach") };
 
-		// The player: body, characters (the first is the chaser), FX, pickup spheres and the intro clip.
+		// The player: body, characters, FX, pickup spheres and the intro clip. The first character is the chaser;
+		// the menu selects None before a quick run, which matches no character and keeps the Boy set here.
 		GameObject p = Obj("Player", null, "Player");
 		PlayerBehaviour pb = p.AddComponent<PlayerBehaviour>();
 		p.AddComponent<Rigidbody>();
@@ -49,8 +50,9 @@ public static partial class Scenes
 		intro.AddClip(Clip("cameraCutSceneEnd", 1), "cameraCutSceneEnd");
 		intro.AddClip(Clip("cameraSaveMe", 1), "cameraSaveMe");
 		CutSceneAnimationEndCaller ender = p.AddComponent<CutSceneAnimationEndCaller>();
-		pb.chars = new GameObject[] { Character("Dino", p, ApplicationController.Characters.None), Character("Boy", p, ApplicationController.Characters.Boy), Character("Girl", p, ApplicationController.Characters.Girl) };
+		pb.chars = new GameObject[] { Character("Dino", p, ApplicationController.Characters.Boy), Character("Boy", p, ApplicationController.Characters.Boy), Character("Girl", p, ApplicationController.Characters.Girl) };
 		pb.selectedCharacter = pb.chars[1];
+		pb.playerBalance = pb.chars[1].GetComponent<CharacterBalance>();
 		pb.leftLimit = -Lane;
 		pb.rightLimit = Lane;
 		pb.offsetTrack = Lane;
@@ -86,7 +88,9 @@ public static partial class Scenes
 		gc.skyPlane = sky.AddComponent<MoveOffset>();
 		gc.skyPlane.offsetSpeedX = 0.02f;
 		gc.skyRenderer = sky.renderer;
-		Obj("Mountains", new Vector3(0, 0, 60)).AddComponent<OffsetAnimationBehaviour>().offset = 40;
+		OffsetAnimationBehaviour mountains = Obj("Mountains", new Vector3(0, 0, 60)).AddComponent<OffsetAnimationBehaviour>();
+		mountains.offset = 40;
+		mountains.speed = 0.5f;
 		GameObject cardboard = Obj("Cardboard");
 		cardboard.AddComponent<Cardboard>();
 		Obj("Head", cardboard).AddComponent<CardboardHead>();

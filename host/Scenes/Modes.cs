@@ -28,24 +28,26 @@ public static partial class Scenes
 		gaze.desactiveOnStart = true;
 		gaze.circle = Obj("Circle", gaze.gameObject).AddComponent<UnityEngine.UI.Image>();
 		gaze.circle.fillAmount = 0;
+		hud.timesupHud.AddComponent<TextMesh>().text = hud.timesupHudCardboard.AddComponent<TextMesh>().text = "Tempo esgotado!";
 		GameObject panel = hud.saveMeHudCardboard;
 		panel.transform.parent = rig.transform;
 		panel.transform.localPosition = new Vector3(0, 0, 6);
+		// SaveHud writes the VR coins and points after onDie hid the VR run HUD: they belong to this panel.
 		PlayerBehaviour pb = p.GetComponent<PlayerBehaviour>();
 		pb.coinsHudCardboard.transform.parent = pb.pointsHudCardboard.transform.parent = panel.transform;
-		PointSendMessage resume = GazeButton("ContinueVR", panel, -2).AddComponent<PointSendMessage>();
+		PointSendMessage resume = GazeButton("ContinueVR", panel, -2, "Salve-me").AddComponent<PointSendMessage>();
 		resume.target = resume.gameObject;
 		resume.message = "SaveMe";
 		resume.gameObject.AddComponent<SaveMeButton>().screen = panel;
 		resume.gameObject.GetComponent<GazeTrigger>().gazedAt = resume.SetGazedAt;
-		PointChangeScene menu = GazeButton("MenuVR", panel, 2).AddComponent<PointChangeScene>();
+		PointChangeScene menu = GazeButton("MenuVR", panel, 2, "Menu").AddComponent<PointChangeScene>();
 		menu.sceneName = "MainMenu";
 		menu.GetComponent<GazeTrigger>().gazedAt = menu.SetGazedAt;
 	}
 
-	static GameObject GazeButton(string name, GameObject panel, float x)
+	static GameObject GazeButton(string name, GameObject panel, float x, string text)
 	{
-		GameObject b = Label(name, panel, name).gameObject;
+		GameObject b = Label(name, panel, text).gameObject;
 		b.transform.localPosition = new Vector3(x, 0, 0);
 		b.AddComponent<BoxCollider>().size = new Vector3(1.5f, 1, 0.2f);
 		b.AddComponent<GazeTrigger>();
