@@ -95,7 +95,6 @@ public class MenuTests : World
 		Assert.True(audio.bgMusic.mute && audio.hit.mute && audio.voice.mute);
 		Assert.Equal(0, Get<PlayerBehaviour>().GetComponent<AudioSource>().volume);
 		LevelBlocksNew blocks = Get<LevelBlocksNew>();
-		Scenes.QualityPopUp(blocks);
 		Run("wait 2", "tap LowQuality");
 		Assert.Equal("false", PlayerPrefs.GetString("quality"));
 		Assert.Null(GameObject.Find("QualityPopUp"));

@@ -200,6 +200,7 @@ public static partial class Scenes
 		level.transitionBlock.transform.parent = level.transform;
 		FriendToBeat(null);
 		EndOfRun(pb, hud, am);
+		QualityPopUp(level);
 	}
 
 	static GameObject Off(string name, GameObject parent)
@@ -355,6 +356,7 @@ public static partial class Scenes
 		b.context = Block.Context.Obstacle;
 		b.dificulty = dificulty;
 		b.theme = theme;
+		Obj("ExtraDecoration", o);
 		for (int i = 0; i < pieces; i++)
 		{
 			Obj("Piece" + i, new Vector3(0, 0, i * 10), o).AddComponent<BlockPiece>();

@@ -69,7 +69,7 @@ public static partial class Scenes
 		Obj("Escape").AddComponent<GoBackOnEscape>();
 	}
 
-	// The run's quality pop-up (ButtonQualityPopUp: HighQuality, LowQuality), for GameScene's builder to place.
+	// The run's quality pop-up (ButtonQualityPopUp: HighQuality, LowQuality), placed by GameScene's builder.
 	public static GameObject QualityPopUp(LevelBlocksNew blocks)
 	{
 		GameObject popUp = Obj("QualityPopUp");
