@@ -10,15 +10,6 @@ public class EndOfRunTests : World
 	static GameControl Gc { get { return GameControl._instance; } }
 	static PlayerBehaviour Player { get { return PlayerBehaviour._instance; } }
 
-	static bool Until(Func<bool> condition, float seconds)
-	{
-		for (int i = (int)(seconds * 30); i > 0 && !condition(); i--)
-		{
-			Engine.Step();
-		}
-		return condition();
-	}
-
 	static bool Shown(string name)
 	{
 		return Engine.Objects.Any(o => o.name == name && o.activeInHierarchy);

@@ -15,20 +15,6 @@ public class ModeTests : World
 		Run("mode " + mode + " " + input, "load GameScene", "wait 2.5");
 	}
 
-	static bool Until(Func<bool> condition, float seconds)
-	{
-		for (int i = (int)(seconds * 30); i > 0 && !condition(); i--)
-		{
-			Engine.Step();
-		}
-		return condition();
-	}
-
-	static GameObject Named(string name)
-	{
-		return Engine.Objects.First(o => o.name == name);
-	}
-
 	[Fact]
 	public void DownhillCountsDownStopsAtABlockDieAndEndsWithTimesUp()
 	{

@@ -24,21 +24,6 @@ public class RunTests : World
 		ApplicationController.levelBlockTest = null;
 	}
 
-	// Runs frames until the condition holds, at most the given seconds of frames.
-	static bool Until(Func<bool> condition, float seconds)
-	{
-		for (int i = (int)(seconds * 30); i > 0 && !condition(); i--)
-		{
-			Engine.Step();
-		}
-		return condition();
-	}
-
-	static GameObject Named(string name)
-	{
-		return Engine.Objects.First(o => o.name == name);
-	}
-
 	[Fact]
 	public void IntroEndsInARunThatScoresSpeedsUpAndStreamsTheTrack()
 	{

@@ -8,11 +8,6 @@ using Xunit;
 // button's tap count and the FPS meter's figures.
 public class ToolTests : World
 {
-	static GameObject Named(string name)
-	{
-		return Engine.Objects.First(o => o != null && o.name == name);
-	}
-
 	string Taps(string name, int count)
 	{
 		return Run(Enumerable.Repeat("tap " + name, count).ToArray());

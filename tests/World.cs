@@ -40,6 +40,22 @@ public abstract class World : IDisposable
 		return output.ToString();
 	}
 
+	// Runs frames until the condition holds, at most the given seconds of frames.
+	protected static bool Until(Func<bool> condition, float seconds)
+	{
+		for (int i = (int)(seconds * 30); i > 0 && !condition(); i--)
+		{
+			Engine.Step();
+		}
+		return condition();
+	}
+
+	// Any object of that name, active or not.
+	protected static GameObject Named(string name)
+	{
+		return Engine.Objects.First(o => o != null && o.name == name);
+	}
+
 	protected static string Text(string name)
 	{
 		return Commands.Find(name).GetComponent<TextMesh>().text;
