@@ -145,6 +145,10 @@ public static class Commands
 				output.WriteLine("  " + o.name + ": " + text);
 			}
 		}
+		if (EtceteraAndroid.openAlert != null)
+		{
+			output.WriteLine("alert " + EtceteraAndroid.openAlert.title + ": [" + string.Join("] [", EtceteraAndroid.openAlert.buttons) + "]");
+		}
 		for (shownLog = Math.Min(shownLog, Engine.Log.Count); shownLog < Engine.Log.Count; shownLog++)
 		{
 			output.WriteLine("log " + Engine.Log[shownLog]);
