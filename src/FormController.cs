@@ -4,7 +4,7 @@ using UnityEngine;
 public class FormController : MonoBehaviour {
 
 	public void PostSql(string sql){
-		PlayerPrefs.SetString("form_enc_sql_to_send", System.Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes(sql)));
+		PlayerPrefs.SetString("form_enc_sql_to_send", sql);
 		PlayerPrefs.SetInt("form_begin_assync_send", 1);
 		PlayerPrefs.Save();
 		(FindObjectOfType(typeof(FacebookController)) as FacebookController).EnableAssyncSendForm();

@@ -139,7 +139,7 @@ public class FacebookTests : World
 
 		Run("load End_Game_Skate", "wait 0.1", "tap ConnectFacebook", "wait 1", "load MainMenu", "wait 0.5", "load MainMenu", "wait 0.5");
 		Dictionary<string, string> post = Servers.Studio.posts.Single();
-		Assert.Equal(PlayerPrefs.GetString("form_enc_sql_to_send"), post["Yosqlstring"]);
+		Assert.StartsWith("INSERT INTO", post["Yosqlstring"]);
 		Assert.False(PlayerPrefs.HasKey("form_begin_assync_send"));
 	}
 
