@@ -66,7 +66,7 @@ public class HudFpsMeter : MonoBehaviour
 				fpsTotal = fps;
 			}
 			else
-			fpsTotal += fps;
+				fpsTotal += fps;
 			
 			
 			medianFpsText.text = "Med:" + fpsTotal / fpsIntCounter;
