@@ -133,16 +133,23 @@ public static partial class Scenes
 		return b;
 	}
 
+	// A list scrolled by drag (SwipeScriptItens on a simple-tap gesture) with its items under itemsName.
+	static SwipeScriptItens SwipeList(string name, GameObject parent, string itemsName, float offsetScroll)
+	{
+		SwipeScriptItens swipe = Obj(name, parent).AddComponent<SwipeScriptItens>();
+		swipe.gameObject.AddComponent<SimpleTapGesture>();
+		swipe.gameObject.AddComponent<BoxCollider>();
+		swipe.itens = Obj(itemsName, swipe.gameObject);
+		swipe.scroll = Obj("ScrollThumb", swipe.gameObject);
+		swipe.speed = 5;
+		swipe.offsetScroll = offsetScroll;
+		return swipe;
+	}
+
 	// The friends' list: a row (UserRecordFrame) per friend under Friends, scrolled by SwipeScriptItens.
 	static LearderBoardBehaviour FbLeaderboard(GameObject parent)
 	{
-		SwipeScriptItens swipe = Obj("FriendsList", parent).AddComponent<SwipeScriptItens>();
-		swipe.gameObject.AddComponent<SimpleTapGesture>();
-		swipe.gameObject.AddComponent<BoxCollider>();
-		swipe.itens = Obj("Friends", swipe.gameObject);
-		swipe.scroll = Obj("ScrollThumb", swipe.gameObject);
-		swipe.speed = 5;
-		swipe.offsetScroll = 4;
+		SwipeScriptItens swipe = SwipeList("FriendsList", parent, "Friends", 4);
 		LearderBoardBehaviour board = swipe.itens.AddComponent<LearderBoardBehaviour>();
 		board.swipeItens = swipe;
 		UserRecordFrame row = Engine.Prefab(new GameObject("Friend")).AddComponent<UserRecordFrame>();

@@ -11,13 +11,7 @@ public static partial class Scenes
 	static void Store()
 	{
 		FacebookCheckObj();
-		SwipeScriptItens swipe = Obj("StoreList").AddComponent<SwipeScriptItens>();
-		swipe.gameObject.AddComponent<SimpleTapGesture>();
-		swipe.gameObject.AddComponent<BoxCollider>();
-		swipe.itens = Obj("Itens", swipe.gameObject);
-		swipe.scroll = Obj("ScrollThumb", swipe.gameObject);
-		swipe.speed = 5;
-		swipe.offsetScroll = 2;
+		SwipeScriptItens swipe = SwipeList("StoreList", null, "Itens", 2);
 		// The list rises by 2 a row and shows 3 rows: 5 items travel 4, 7 free-coin items 8.
 		swipe.offsetItens = -4;
 		swipe.offsetFreeCoins = -8;
