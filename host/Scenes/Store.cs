@@ -2,7 +2,6 @@
 // each with its Buy button) and the free-coins panel (ItemFreeCoinBehaviour through FreeCoinsController), which
 // GetCoins opens (StoreSectionsController); Back and Escape to the menu.
 using TouchScript.Gestures;
-using TouchScript.Gestures.Simple;
 using UnityEngine;
 
 public static partial class Scenes
