@@ -7,7 +7,6 @@ using Xunit;
 // record rule and the save-me count rule. A run dies on the left lane's next BlockDie.
 public class EndOfRunTests : World
 {
-	static GameControl Gc { get { return GameControl._instance; } }
 	static PlayerBehaviour Player { get { return PlayerBehaviour._instance; } }
 
 	static bool Shown(string name)

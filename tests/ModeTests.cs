@@ -6,7 +6,6 @@ using Xunit;
 // The downhill run (a) and the VR run (b), then the countdown's borrow rule and the steering limits.
 public class ModeTests : World
 {
-	static GameControl Gc { get { return GameControl._instance; } }
 	static Transform Player { get { return PlayerBehaviour._instance.transform; } }
 
 	void Start(string mode, string input)

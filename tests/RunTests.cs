@@ -8,7 +8,6 @@ using Xunit;
 // itself) follows the opening block where a test needs one.
 public class RunTests : World
 {
-	static GameControl Gc { get { return GameControl._instance; } }
 	static PlayerBehaviour Player { get { return PlayerBehaviour._instance; } }
 
 	// From the menu (which stores the first-run settings) into GameScene, given stored ints, to the run's start.

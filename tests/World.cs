@@ -40,6 +40,8 @@ public abstract class World : IDisposable
 		return output.ToString();
 	}
 
+	protected static GameControl Gc { get { return GameControl._instance; } }
+
 	// Runs frames until the condition holds, at most the given seconds of frames.
 	protected static bool Until(Func<bool> condition, float seconds)
 	{
