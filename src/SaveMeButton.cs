@@ -33,6 +33,7 @@ public class SaveMeButton : MonoBehaviour {
 	{
 		PlayerBehaviour player = PlayerBehaviour._instance;
 		ApplicationController app = ApplicationController.instance;
+		screen.SetActive(false);
 		player.setRecord();
 		app.SetMatchPoints(GameControl._instance.points);
 		app.SetMatchCoins(player.coinsCount);

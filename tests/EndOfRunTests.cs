@@ -56,7 +56,7 @@ public class EndOfRunTests : World
 	}
 
 	[Fact]
-	public void ASkipBanksTheRunShowsTheResultsAndTouchGoesToNewHighscoreAfterARecordElseToEndGameSkate()
+	public void ASkipBanksTheRunOnceAndTouchGoesOnToTheResultsThroughNewHighscoreAfterARecord()
 	{
 		Die();
 		PlayerPrefs.SetInt("totalStars", 100);
@@ -65,22 +65,25 @@ public class EndOfRunTests : World
 		int points = Gc.points, coins = Player.coinsCount;
 		Assert.True(coins > 0);
 		Assert.False(Shown("SaveMe"));
-		Assert.Equal(points.ToString(), Text("ResultPointsShadow"));
-		Assert.Equal((100 + coins).ToString(), Text("ResultCoins"));
-		Assert.Equal(coins.ToString(), Text("ResultCurrentCoins"));
-		Assert.Equal("4", Text("ResultIdol"));
 		Assert.Equal(new[] { points.ToString(), "true", points.ToString(), coins.ToString(), (100 + coins).ToString() },
 			new[] { "Record", "gotRecord", "matchPoints", "matchCoins", "totalStars" }.Select(Pref));
 		Run("tap TouchToContinue");
 		Assert.Equal("NewHighscore", Application.loadedLevelName);
+		Run("wait 0.1", "tap Continue", "wait 0.1");
+		Assert.Equal("End_Game_Skate", Application.loadedLevelName);
+		Assert.Equal(new[] { points.ToString(), (100 + coins).ToString(), coins.ToString(), "4" }, new[] { "PointsShadow", "Coins", "MatchCoins", "Idols" }.Select(Text));
+		Assert.Equal("1", Pref("deathCount"));
 
 		Run("load GameScene", "wait 2.5");
 		Die(false);
-		Run("tap Skip", "wait 0.1");
+		Run("tap Video", "wait 0.1");
+		Assert.False(Shown("Video"));
 		Assert.True(Gc.points <= points);
 		Assert.Equal("false", Pref("gotRecord"));
-		Run("tap TouchToContinue");
+		Assert.Equal((100 + coins + Player.coinsCount).ToString(), Pref("totalStars"));
+		Run("tap TouchToContinue", "wait 0.1");
 		Assert.Equal("End_Game_Skate", Application.loadedLevelName);
+		Assert.Equal("2", Pref("deathCount"));
 	}
 
 	[Fact]

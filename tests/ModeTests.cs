@@ -67,9 +67,12 @@ public class ModeTests : World
 		Run("look 18 0 0");
 		Assert.InRange(gaze.circle.fillAmount, 0, 0.05f);
 		Run("wait 1.5");
-		Assert.Equal("GameScene", Application.loadedLevelName);
+		Assert.True(Named("SkipVR").activeInHierarchy);
 		Run("wait 1.6");
-		Assert.Equal("MainMenu", Application.loadedLevelName);
+		Assert.False(Named("SkipVR").activeInHierarchy);
+		Assert.Equal(Gc.points.ToString(), PlayerPrefs.GetInt("Record").ToString());
+		Run("look 0 0 0", "wait 3.2");
+		Assert.Equal("NewHighscore", Application.loadedLevelName);
 	}
 
 	[Fact]

@@ -1,6 +1,6 @@
-// The end of a run in GameScene: the save-me screen's buttons (continue, skip, video), the results panel
-// (DeathHudBehaviour) with touch to continue, and the pause button, pause menu and 3-2-1 countdown; and
-// NewHighscore, which TouchToContinue loads after a record (a plain scene).
+// The end of a run in GameScene: the save-me screen's buttons (continue, skip, video), the way on (touch to
+// continue; the results are End_Game_Skate's), and the pause button, pause menu and 3-2-1 countdown; and
+// NewHighscore, which TouchToContinue loads after a record, with its way on to End_Game_Skate.
 using TouchScript.Gestures;
 using UnityEngine;
 
@@ -9,6 +9,7 @@ public static partial class Scenes
 	[Scene("NewHighscore")]
 	static void NewHighscore()
 	{
+		GestureLabel<TapGesture>("Continue", null, "Continuar").AddComponent<LoadSceneButton>().loadSceneName = "End_Game_Skate";
 	}
 
 	static void EndOfRun(PlayerBehaviour pb, HudCameraController hud, AudioGameManager am)
@@ -19,22 +20,8 @@ public static partial class Scenes
 		GestureLabel<TapGesture>("Skip", hud.saveMeHud, "Pular").AddComponent<NextLevelEscape>().saveme = save;
 		GestureLabel<TapGesture>("Video", hud.saveMeHud, "Ver vídeo").AddComponent<VideoTap>().saveme = save;
 
-		DeathHudBehaviour death = Off("Results", hudCam).AddComponent<DeathHudBehaviour>();
-		save.results = death.gameObject;
-		death.window = Obj("ResultWindow", death.gameObject);
-		foreach (string n in "Points PointsShadow Coins CoinsShadow CurrentCoins CurrentCoinsShadow Idol IdolShadow".Split(' '))
-		{
-			typeof(DeathHudBehaviour).GetField(char.ToLower(n[0]) + n.Substring(1)).SetValue(death, Label("Result" + n, death.window));
-		}
-		death.charMan = Obj("CharMan", death.window);
-		death.charGirl = Obj("CharGirl", death.window);
-		death.userRecords = Obj("UserRecords", death.window);
-		death.popUpNovoOvo = FbPopUp("PopUpNewEgg", death.gameObject);
-		death.popUpNinhoCheio = FbPopUp("PopUpNestsFull", death.gameObject);
-		death.popUpOvoChocado = FbPopUp("PopUpEggHatched", death.gameObject);
-		death.popUpForm = SkateFormObj(death.gameObject);
-		death.bgMusic = am.bgMusic;
-		GestureLabel<TapGesture>("TouchToContinue", death.gameObject, "Toque para continuar").AddComponent<TouchToContinue>();
+		save.results = Off("Results", hudCam);
+		GestureLabel<TapGesture>("TouchToContinue", save.results, "Toque para continuar").AddComponent<TouchToContinue>();
 
 		// Pause: the HUD's button (hudButton), and the pause menu's resume button showing the record;
 		// both toggle through PauseGame, Escape included.

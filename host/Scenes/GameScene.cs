@@ -189,7 +189,6 @@ public static partial class Scenes
 		cut.moveOff = gc.skyPlane;
 		gc.cutSceneController = cut;
 		gc.initialAnimationController = intro;
-		Modes(gc, vr, hud, rig, cardboard);
 
 		// The track, with its transition block.
 		LevelBlocksNew level = Obj("Level").AddComponent<LevelBlocksNew>();
@@ -200,6 +199,7 @@ public static partial class Scenes
 		level.transitionBlock.transform.parent = level.transform;
 		FriendToBeat(null);
 		EndOfRun(pb, hud, am);
+		Modes(gc, vr, hud, rig, cardboard);
 		QualityPopUp(level);
 	}
 

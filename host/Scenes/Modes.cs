@@ -1,7 +1,7 @@
 // GameScene's downhill and VR parts (the `mode` command picks them): the tilt and head steering values, the front
 // detector that stops a downhill runner at a BlockDie, the step-back state of GameControl's animator, the downhill
 // camera's positions, the gaze pointer with its circle, and the VR save-me panel in front of the rig with its gaze
-// buttons: continue (PointSendMessage to a SaveMeButton) and menu (PointChangeScene).
+// buttons (PointSendMessage to a SaveMeButton): continue, and skip, which closes the run and shows the VR way on.
 using System;
 using UnityEngine;
 
@@ -35,14 +35,27 @@ public static partial class Scenes
 		// SaveHud writes the VR coins and points after onDie hid the VR run HUD: they belong to this panel.
 		PlayerBehaviour pb = p.GetComponent<PlayerBehaviour>();
 		pb.coinsHudCardboard.transform.parent = pb.pointsHudCardboard.transform.parent = panel.transform;
-		PointSendMessage resume = GazeButton("ContinueVR", panel, -2, "Salve-me").AddComponent<PointSendMessage>();
-		resume.target = resume.gameObject;
-		resume.message = "SaveMe";
-		resume.gameObject.AddComponent<SaveMeButton>().screen = panel;
-		resume.gameObject.GetComponent<GazeTrigger>().gazedAt = resume.SetGazedAt;
-		PointChangeScene menu = GazeButton("MenuVR", panel, 2, "Menu").AddComponent<PointChangeScene>();
-		menu.sceneName = "MainMenu";
-		menu.GetComponent<GazeTrigger>().gazedAt = menu.SetGazedAt;
+		PointSendMessage resume = GazeSend("ContinueVR", panel, -2, "Salve-me", null, "SaveMe");
+		SaveMeButton save = resume.gameObject.AddComponent<SaveMeButton>();
+		save.screen = panel;
+		save.results = Off("ResultsVR", rig);
+		save.results.transform.localPosition = panel.transform.localPosition;
+		GazeSend("SkipVR", panel, 2, "Pular", resume.gameObject, "NextLevel");
+		GazeSend("ContinueResultsVR", save.results, 0, "Continuar", null, "LoadScene").gameObject.AddComponent<TouchToContinue>();
+		if (ApplicationController.instance.gameInput == ApplicationController.GameInput.VR)
+		{
+			pb.saveMeBtn = save;
+		}
+	}
+
+	// A gaze button whose dwell sends message to target (itself when null).
+	static PointSendMessage GazeSend(string name, GameObject panel, float x, string text, GameObject target, string message)
+	{
+		PointSendMessage b = GazeButton(name, panel, x, text).AddComponent<PointSendMessage>();
+		b.target = target ?? b.gameObject;
+		b.message = message;
+		b.GetComponent<GazeTrigger>().gazedAt = b.SetGazedAt;
+		return b;
 	}
 
 	static GameObject GazeButton(string name, GameObject panel, float x, string text)
