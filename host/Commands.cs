@@ -72,7 +72,13 @@ public static class Commands
 			}
 			break;
 		case "click":
-			Find(w[1]).GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+			// Unity sends no click to a button that is not interactable, nor through an image turned off.
+			UnityEngine.UI.Button button = Find(w[1]).GetComponent<UnityEngine.UI.Button>();
+			UnityEngine.UI.Image image = button.GetComponent<UnityEngine.UI.Image>();
+			if (button.interactable && (image == null || image.enabled))
+			{
+				button.onClick.Invoke();
+			}
 			break;
 		case "type":
 			string text = string.Join(" ", w.Skip(2));
@@ -87,7 +93,14 @@ public static class Commands
 			}
 			break;
 		case "answer":
-			EtceteraAndroid.answerAlert(rest);
+			if (rest == "")
+			{
+				EtceteraAndroid.cancelPrompt();
+			}
+			else
+			{
+				EtceteraAndroid.answerAlert(rest);
+			}
 			break;
 		case "key":
 			Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), w[1]));
@@ -148,6 +161,10 @@ public static class Commands
 		if (EtceteraAndroid.openAlert != null)
 		{
 			output.WriteLine("alert " + EtceteraAndroid.openAlert.title + ": [" + string.Join("] [", EtceteraAndroid.openAlert.buttons) + "]");
+		}
+		if (EtceteraAndroid.lastWebViewUrl != null)
+		{
+			output.WriteLine("web view " + EtceteraAndroid.lastWebViewUrl);
 		}
 		for (shownLog = Math.Min(shownLog, Engine.Log.Count); shownLog < Engine.Log.Count; shownLog++)
 		{

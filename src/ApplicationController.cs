@@ -635,7 +635,7 @@ public class ApplicationController : MonoBehaviour {
 
 		for(int i = 0; i < instance.totalNests; i++)
 		{
-			if(PlayerPrefs.GetString("NestEgg" + i) == String.Empty)
+			if(PlayerPrefs.GetString("NestEgg" + i) == String.Empty && !IsLockedNest(i))
 			{
 				UnityEngine.Debug.Log(PlayerPrefs.GetString("NestEgg" + i));
 				c++;

@@ -58,6 +58,20 @@ public class EggTests : World
 	}
 
 	[Fact]
+	public void AGiftEggWhenOnlyLockedNestsAreEmptyIsNotCountedAndTheResultsSayTheNestsAreFull()
+	{
+		Load("MainMenu");
+		Run("load GameScene", "wait 0.1");
+		PlayerBehaviour._instance.CountCoin(1, false, true);
+		PlayerBehaviour._instance.CountCoin(1, false, true);
+		Assert.Equal((1, 0), (PlayerPrefs.GetInt("gift"), PlayerPrefs.GetInt("eggCollected")));
+		Assert.NotEqual("", PlayerPrefs.GetString("NestEgg2"));
+		Assert.False(PlayerPrefs.HasKey("NestEgg-1"));
+		Run("load End_Game_Skate", "wait 2.1");
+		Assert.True(Go("PopUpNestsFull").activeSelf);
+	}
+
+	[Fact]
 	public void NestsShowLockedFreeAndTimeLeftAndPaidActions()
 	{
 		Farm(40, null, "", DateTime.Now.AddSeconds(90).ToString(), DateTime.Now.AddSeconds(-5).ToString());

@@ -42,21 +42,17 @@ public class ToolTests : World
 	[Fact]
 	public void LevelSceneSendsItsBlockToGameSceneAndDebugBlocksShowTheTrack()
 	{
-		Load("LevelTest");
+		Load("GameScene");
+		Run("load LevelTest");
 		Engine.Step();
 		Assert.Equal("GameScene", Application.loadedLevelName);
 		Assert.Equal("LevelTest", ApplicationController.levelBlockTest);
 		LevelBlocksNew level = (LevelBlocksNew)UnityEngine.Object.FindObjectOfType(typeof(LevelBlocksNew));
 		Assert.Contains(level.activeBlocks.Cast<Block>(), b => b.name == "LevelTest");
-		DebugBlocks hud = Scenes.Obj("DebugBlocks").AddComponent<DebugBlocks>();
-		hud.activeBlocks = Scenes.Label("Cur");
-		hud.lastBlockGui = Scenes.Label("Last");
-		level.debugBlocksHud = hud;
-		level.debugBlocks = true;
 		Run("wait 6");
 		ApplicationController.levelBlockTest = null;
-		Assert.Matches("^Last: \\w+$", hud.lastBlockGui.text);
-		Assert.Matches("^Cur: (\\w+ - )+$", hud.activeBlocks.text);
+		Assert.Matches("^Last: \\w+$", Text("DebugLast"));
+		Assert.Matches("^Cur: (\\w+ - )+$", Text("DebugCur"));
 	}
 
 	[Fact]

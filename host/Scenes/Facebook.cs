@@ -1,5 +1,5 @@
 // Builders of the Facebook scenes: leaderboard (the friends' scores), End_Game_Skate (the results, the friends'
-// scores and the survey form pop-up), Settings_Uga (the Facebook button) and FieldsForm (the 3D-text form, which no
+// scores and the survey form pop-up), Settings_Uga (the Facebook button and the way back) and FieldsForm (the 3D-text form, which no
 // scene name reaches), and the pieces other builders share: FacebookCheckObj (FacebookCheck with the prefab of the
 // persistent FacebookController and its FormController), SkateFormObj (the survey form) and FriendToBeat (the run's).
 using TouchScript.Gestures;
@@ -50,6 +50,8 @@ public static partial class Scenes
 	{
 		FacebookCheckObj();
 		FbConnectButton();
+		MenuTap<LoadSceneButton>("Back").loadSceneName = "MainMenu";
+		Obj("Escape").AddComponent<GoBackOnEscape>();
 	}
 
 	// The 3D-text form: FieldsController over its fields (tap to focus, typed on the touch-screen keyboard), Send

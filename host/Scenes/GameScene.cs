@@ -173,6 +173,8 @@ public static partial class Scenes
 		touch.AddComponent<SwipeScript>();
 		CardboardGameController vr = Obj("VRController").AddComponent<CardboardGameController>();
 		vr.MainCharacterObject = p;
+		// The runner stands under VRController, which GameControl takes under itself in downhill.
+		p.transform.parent = vr.transform;
 		vr.insaneHud = pb.hudVRinsane;
 		vr.downhillHud = pb.hudVRdownhill;
 		vr.minSidePosition = -Lane;
@@ -190,13 +192,17 @@ public static partial class Scenes
 		gc.cutSceneController = cut;
 		gc.initialAnimationController = intro;
 
-		// The track, with its transition block.
+		// The track, with its transition block and, in a block test, the debug HUD of its blocks.
 		LevelBlocksNew level = Obj("Level").AddComponent<LevelBlocksNew>();
 		level.levelType = Block.Context.Obstacle;
 		level.maxActiveBlocks = 3;
 		level.blockWaitTime = 1;
 		level.transitionBlock = Prefab("Transition", Block.Dificulty.easy, Block.Theme.Transition, 2).GetComponent<Block>();
 		level.transitionBlock.transform.parent = level.transform;
+		level.debugBlocksHud = Obj("DebugBlocks", hudCam).AddComponent<DebugBlocks>();
+		level.debugBlocksHud.activeBlocks = Label("DebugCur", level.debugBlocksHud.gameObject);
+		level.debugBlocksHud.lastBlockGui = Label("DebugLast", level.debugBlocksHud.gameObject);
+		level.debugBlocksHud.gameObject.SetActive(level.debugBlocks = ApplicationController.levelBlockTest != null);
 		FriendToBeat(null);
 		EndOfRun(pb, hud, am);
 		Modes(gc, vr, hud, rig, cardboard);
@@ -222,7 +228,7 @@ public static partial class Scenes
 		b.character = who;
 		b.speed = 1;
 		b.startRunAwaySound = b.startCatcherSound = b.endGotchaSound = b.endGenericSound = b.powerUpSound = new AudioClip[] { new AudioClip(name + "Voice") };
-		b.skates = new GameObject[] { Obj("Skate", o) };
+		b.skates = new GameObject[] { Obj("Skate0", o), Obj("Skate1", o), Obj("Skate2", o) };
 		b.skatePowerUp = Obj("FlyingSkate", o);
 		b.head = new Renderer[] { Obj("Head", o).AddComponent<MeshRenderer>() };
 		o.AddComponent<Animator>();
@@ -288,14 +294,22 @@ public static partial class Scenes
 			"GOING_RIGHT cancel GOING_RM", "GOING_LEFT cancel GOING_LM", "GOING_LM cancel GOING_LEFT", "GOING_RM cancel GOING_RIGHT");
 	}
 
-	// The jump FSM: a jump rises to 3 and falls until the floor's collision sends "landed"; down crawls for
-	// 0.8 s (forced down first when airborne); the kite flies and lands it; "sliding" is a flag.
+	// The jump FSM: a jump rises to 3 and falls until the floor's collision sends "landed"; a runner above the
+	// floor with nothing solid under it falls (the rigidbody's gravity); down crawls for 0.8 s (forced down
+	// first when airborne); the kite flies and lands it; "sliding" is a flag.
 	static PlayMakerFSM JumpFsm(PlayerBehaviour pb)
 	{
 		PlayMakerFSM f = pb.gameObject.AddComponent<PlayMakerFSM>();
 		float crawled = 0;
 		f.Fsm.AddState("JUMPING", () => AudioGameManager._instance.PlayJump(), Move(f, false, 3, 10, "top"));
 		f.Fsm.AddState("FALLING", null, Move(f, false, 0, 10, null));
+		f.Fsm.AddState("RUNNING", null, () =>
+		{
+			if (f.transform.localPosition.y > 0 && !Supported(f.collider))
+			{
+				f.Fsm.Event("fall");
+			}
+		});
 		f.Fsm.AddState("FORCE_DOWN", null, Move(f, false, 0, 30, null));
 		f.Fsm.AddState("CRAWLING", () => crawled = Time.time + 0.8f, () =>
 		{
@@ -306,10 +320,15 @@ public static partial class Scenes
 		});
 		f.Fsm.AddGlobalTransition("fly", "FLYING");
 		f.Fsm.Variables.AddFsmBool("sliding", false);
-		return Graph(f, "RUNNING", "RUNNING FLYING drop", "RUNNING jump JUMPING", "RUNNING mushroom JUMPING", "RUNNING down CRAWLING",
+		return Graph(f, "RUNNING", "FLYING drop", "RUNNING jump JUMPING", "RUNNING fall FALLING", "RUNNING mushroom JUMPING", "RUNNING down CRAWLING",
 			"JUMPING top FALLING", "JUMPING cancel FALLING", "JUMPING down FORCE_DOWN", "FALLING landed RUNNING", "FALLING down FORCE_DOWN",
 			"FALLING mushroom JUMPING", "FORCE_DOWN landed CRAWLING", "CRAWLING jump JUMPING", "CRAWLING finished RUNNING",
 			"CRAWLING mushroom JUMPING", "FLYING down drop", "FLYING land FALLING", "drop land FALLING");
+	}
+
+	static bool Supported(Collider body)
+	{
+		return UnityEngine.Object.FindObjectsOfType(typeof(Collider)).Cast<Collider>().Any(c => c != body && c.enabled && !c.isTrigger && c.bounds.Intersects(body.bounds));
 	}
 
 	// A state's action: each frame moves the player's x (or y) toward a value, then sends done (if any).
@@ -330,7 +349,7 @@ public static partial class Scenes
 
 	// The block prefabs, once: for each theme three tracks (coins in the middle lane, a BlockDie on the
 	// left, a Block and a Creep on the right, and one pickup or feature each), hard for the insane run and
-	// easy for downhill; the opening block and the boost block.
+	// easy for downhill; the opening block, the boost block and LevelTest's block.
 	static void RegisterBlocks()
 	{
 		if (Resources.LoadAll("Blocks/Obstacles", typeof(GameObject)).Length > 0)
@@ -347,6 +366,7 @@ public static partial class Scenes
 		}
 		Resources.Register("Blocks/Obstacles", Track("Start", Block.Dificulty.initial, Block.Theme.SkatePark, -1));
 		Resources.Register("Blocks/Obstacles", Track("Boost", Block.Dificulty.boost, Block.Theme.SkatePark, -1));
+		Resources.Register("Blocks/Obstacles", Track("LevelTest", Block.Dificulty.easy, Block.Theme.SkatePark, 0));
 	}
 
 	static GameObject Prefab(string name, Block.Dificulty dificulty, Block.Theme theme, int pieces)

@@ -1,5 +1,5 @@
 // Builders of the other menu scenes: Loader (the first scene: the block pool and Facebook, kept across scenes, and
-// Start), Loading (on to the run) and CharacterSelect (the character carousel, the skates, Play and Back); helpers
+// Start), Loading (on to the run, with the tutorial) and CharacterSelect (the character carousel, the skates, Play and Back); helpers
 // for tap and UI buttons.
 using TouchScript.Gestures;
 using UnityEngine;
@@ -19,6 +19,9 @@ public static partial class Scenes
 	static void Loading()
 	{
 		Obj("Loading").AddComponent<loadScene>().loadSceneName = "GameScene";
+		TutorialBehaviour tutorial = Obj("Tutorial").AddComponent<TutorialBehaviour>();
+		tutorial.tutorial = Obj("TutorialRun", tutorial.gameObject);
+		tutorial.tutorialDownhill = Off("TutorialDownhill", tutorial.gameObject);
 	}
 
 	[Scene("CharacterSelect")]

@@ -84,8 +84,9 @@ public class GazeTrigger : MonoBehaviour
 	}
 }
 
-// Scene data playing GameControl's animator controller: the "back" trigger runs the step-back state, whose clip ends
-// with the event BackSpeedAfterHitOnDownhill.
+// Scene data playing GameControl's animator controller: the "back" trigger runs the step-back state, whose clip moves
+// this object (with VRController and the runner under it in downhill) 3 back over 1 s and ends with the event
+// BackSpeedAfterHitOnDownhill.
 public class BackState : MonoBehaviour
 {
 	float end = float.MaxValue;
@@ -102,6 +103,10 @@ public class BackState : MonoBehaviour
 		{
 			end = float.MaxValue;
 			SendMessage("BackSpeedAfterHitOnDownhill");
+		}
+		else if (a.enabled && end < float.MaxValue)
+		{
+			transform.Translate(0, 0, -3 * Time.deltaTime);
 		}
 	}
 }

@@ -54,7 +54,6 @@ public static partial class Scenes
 	static void LevelTest()
 	{
 		RegisterBlocks();
-		Resources.Register("Blocks/Obstacles", Track("LevelTest", Block.Dificulty.easy, Block.Theme.SkatePark, 0));
 		Obj("LevelTest").AddComponent<Block>().context = Block.Context.Obstacle;
 	}
 
