@@ -162,6 +162,12 @@ public static class Commands
 		{
 			output.WriteLine("alert " + EtceteraAndroid.openAlert.title + ": [" + string.Join("] [", EtceteraAndroid.openAlert.buttons) + "]");
 		}
+		GameControl run = GameControl._instance;
+		if (run != null)
+		{
+			Texture sky = run.skyRenderer.sharedMaterial.mainTexture;
+			output.WriteLine("sky " + (sky != null ? sky.name : "none") + ", music " + AudioGameManager._instance.bgMusic.clip.name);
+		}
 		if (EtceteraAndroid.lastWebViewUrl != null)
 		{
 			output.WriteLine("web view " + EtceteraAndroid.lastWebViewUrl);

@@ -165,7 +165,7 @@ public class RunTests : World
 	{
 		Load("MainMenu");
 		Run("load GameScene");
-		Gc.minutesToChangeTheme = 0.05f;
+		Gc.minutesToChangeTheme = 0.1f;
 		Run("wait 2.5");
 		LevelBlocksNew level = Named("Level").GetComponent<LevelBlocksNew>();
 		foreach (Block.Theme theme in new[] { Block.Theme.City, Block.Theme.Beach, Block.Theme.SkatePark })
@@ -173,6 +173,8 @@ public class RunTests : World
 			Assert.True(Until(() => Gc.currentTheme == theme, 6));
 			Assert.True(Until(() => level.activeBlocks.Contains(level.transitionBlock), 3));
 			Assert.True(Until(() => level.activeBlocks.Cast<Block>().Any(b => b.theme == theme && b.name.StartsWith(theme.ToString())), 3));
+			Assert.True(Until(() => Gc.skyRenderer.sharedMaterial.mainTexture == Gc.themeBg[(int)theme], 3));
+			Assert.True(Until(() => AudioGameManager._instance.bgMusic.clip.name == theme.ToString() && AudioGameManager._instance.bgMusic.isPlaying, 3));
 		}
 		Assert.Equal(1, Gc.cycleCount);
 	}

@@ -1,11 +1,25 @@
 // Builder of GameScene, the run: the game control and its HUD, the player with its characters, FX and its
-// lane and jump FSMs, the audio, the intro clip, the cameras, the input objects, and the track: the block
+// lane and jump FSMs, the audio with the music's fade-out state, the intro clip, the cameras, the input objects, and the track: the block
 // prefabs registered under Resources "Blocks/Obstacles" that LevelBlocksNew streams.
 using System;
 using System.Linq;
 using TouchScript.Gestures;
 using UnityEngine;
 using UnityEngine.EventSystems;
+
+// Scene data playing the transition block's trigger: the runner's entering calls what the scene wired.
+public class RunnerTrigger : MonoBehaviour
+{
+	public Action entered;
+
+	void OnTriggerEnter(Collider other)
+	{
+		if (other.CompareTag("Player"))
+		{
+			entered();
+		}
+	}
+}
 
 public static partial class Scenes
 {
@@ -84,7 +98,7 @@ public static partial class Scenes
 		Graph(rig.AddComponent<PlayMakerFSM>(), "NORMAL", "NORMAL BOOST", "NORMAL boost BOOST", "BOOST go_up NORMAL");
 		gc.nonVRCamera = Obj("Main Camera", rig, "MainCamera").AddComponent<Camera>();
 		GameObject sky = Obj("Sky", new Vector3(0, 20, 200));
-		sky.AddComponent<MeshRenderer>().sharedMaterial = new Material("sky");
+		sky.AddComponent<MeshRenderer>().sharedMaterial = new Material("sky") { mainTexture = gc.themeBg[0] };
 		gc.skyPlane = sky.AddComponent<MoveOffset>();
 		gc.skyPlane.offsetSpeedX = 0.02f;
 		gc.skyRenderer = sky.renderer;
@@ -105,12 +119,16 @@ public static partial class Scenes
 		AudioGameManager am = sound.AddComponent<AudioGameManager>();
 		sound.AddComponent<AudioSource>().clip = am.coinCollect = new AudioClip("coin");
 		sound.AddComponent<Animator>();
+		ClipState fade = sound.AddComponent<ClipState>();
+		fade.trigger = "out";
+		fade.endEvent = "ChangeBGM";
 		foreach (string s in "bgMusic hit dinoRoar dinoSteps specialCoinCollect powerUpCollect magnetCollect pterodactylSoundFX speedSoundFX voice switchTrack jump crawl running jackpotFx jackpotSpinning thunder".Split(' '))
 		{
 			GameObject o = Obj(s, sound);
 			typeof(AudioGameManager).GetField(s).SetValue(am, o.AddComponent<AudioSource>());
 			o.audio.clip = new AudioClip(s);
 		}
+		am.bgMusic.loop = true;
 		am.bgmMusics = new AudioClip[] { new AudioClip("SkatePark"), new AudioClip("City"), new AudioClip("Beach") };
 		am.defaultMusic = am.bgmMusics[0];
 		am.speedupMusic = new AudioClip("speedup");
@@ -192,13 +210,16 @@ public static partial class Scenes
 		gc.cutSceneController = cut;
 		gc.initialAnimationController = intro;
 
-		// The track, with its transition block and, in a block test, the debug HUD of its blocks.
+		// The track, with its transition block (reached, it changes the sky and fades the music to the theme's) and, in a block test, the debug HUD of its blocks.
 		LevelBlocksNew level = Obj("Level").AddComponent<LevelBlocksNew>();
 		level.levelType = Block.Context.Obstacle;
 		level.maxActiveBlocks = 3;
 		level.blockWaitTime = 1;
 		level.transitionBlock = Prefab("Transition", Block.Dificulty.easy, Block.Theme.Transition, 2).GetComponent<Block>();
 		level.transitionBlock.transform.parent = level.transform;
+		RunnerTrigger gate = Trigger(Obj("ThemeGate", new Vector3(0, 1, 1), level.transitionBlock.gameObject), Vector3.zero, new Vector3(12, 20, 2)).gameObject.AddComponent<RunnerTrigger>();
+		gate.entered = gc.ChangeBG;
+		gate.entered += am.CrossFadeBGM;
 		level.debugBlocksHud = Obj("DebugBlocks", hudCam).AddComponent<DebugBlocks>();
 		level.debugBlocksHud.activeBlocks = Label("DebugCur", level.debugBlocksHud.gameObject);
 		level.debugBlocksHud.lastBlockGui = Label("DebugLast", level.debugBlocksHud.gameObject);

@@ -11,7 +11,10 @@ public static partial class Scenes
 	{
 		gc.cameraPositionLeft = new Vector3(1.5f, 0, 0);
 		gc.cameraPositionRight = new Vector3(-1.5f, 0, 0);
-		gc.gameObject.AddComponent<BackState>();
+		ClipState back = gc.gameObject.AddComponent<ClipState>();
+		back.trigger = "back";
+		back.endEvent = "BackSpeedAfterHitOnDownhill";
+		back.move = new Vector3(0, 0, -3);
 		vr.accelSideSpeedAccelerometer = vr.accelSideSpeedCardBoard = 0.2f;
 		vr.leftAngleLimit = vr.downAngleLimit = 45;
 		vr.rightAngleLimit = vr.upAngleLimit = 315;
@@ -84,29 +87,32 @@ public class GazeTrigger : MonoBehaviour
 	}
 }
 
-// Scene data playing GameControl's animator controller: the "back" trigger runs the step-back state, whose clip moves
-// this object (with VRController and the runner under it in downhill) 3 back over 1 s and ends with the event
-// BackSpeedAfterHitOnDownhill.
-public class BackState : MonoBehaviour
+// Scene data playing a state of an animator controller (GameControl's step-back, the music's fade-out): its trigger runs
+// the state's clip, which moves this object by move over its length (GameControl's carries VRController and the runner
+// under it in downhill) and ends with the event endEvent.
+public class ClipState : MonoBehaviour
 {
+	public string trigger, endEvent;
+	public float length = 1;
+	public Vector3 move;
 	float end = float.MaxValue;
 
 	void Update()
 	{
 		Animator a = GetComponent<Animator>();
-		if (a.IsTriggerSet("back"))
+		if (a.IsTriggerSet(trigger))
 		{
-			a.ResetTrigger("back");
-			end = Time.time + 1;
+			a.ResetTrigger(trigger);
+			end = Time.time + length;
 		}
 		if (a.enabled && Time.time >= end)
 		{
 			end = float.MaxValue;
-			SendMessage("BackSpeedAfterHitOnDownhill");
+			SendMessage(endEvent);
 		}
 		else if (a.enabled && end < float.MaxValue)
 		{
-			transform.Translate(0, 0, -3 * Time.deltaTime);
+			transform.localPosition += move * (Time.deltaTime / length);
 		}
 	}
 }
