@@ -1,7 +1,8 @@
 // GameScene's downhill and VR parts (the `mode` command picks them): the tilt and head steering values, the front
 // detector that stops a downhill runner at a BlockDie, the step-back state of GameControl's animator, the downhill
 // camera's positions, the gaze pointer with its circle, and the VR save-me panel in front of the rig with its gaze
-// buttons (PointSendMessage to a SaveMeButton): continue, and skip, which closes the run and shows the VR way on.
+// buttons (PointSendMessage to a SaveMeButton): continue, and skip, which closes the run and shows the VR way on (on
+// as TouchToContinue goes, or the menu: PointChangeScene).
 using System;
 using UnityEngine;
 
@@ -45,6 +46,9 @@ public static partial class Scenes
 		save.results.transform.localPosition = panel.transform.localPosition;
 		GazeSend("SkipVR", panel, 2, "Pular", resume.gameObject, "NextLevel");
 		GazeSend("ContinueResultsVR", save.results, 0, "Continuar", null, "LoadScene").gameObject.AddComponent<TouchToContinue>();
+		PointChangeScene menu = GazeButton("MenuVR", save.results, -2, "Menu").AddComponent<PointChangeScene>();
+		menu.sceneName = "MainMenu";
+		menu.GetComponent<GazeTrigger>().gazedAt = menu.SetGazedAt;
 		if (ApplicationController.instance.gameInput == ApplicationController.GameInput.VR)
 		{
 			pb.saveMeBtn = save;
