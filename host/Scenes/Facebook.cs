@@ -1,7 +1,8 @@
 // Builders of the Facebook scenes: leaderboard (the friends' scores), End_Game_Skate (the results, the friends'
-// scores and the survey form pop-up), Settings_Uga (the Facebook button and the way back) and FieldsForm (the 3D-text form, which no
-// scene name reaches), and the pieces other builders share: FacebookCheckObj (FacebookCheck with the prefab of the
-// persistent FacebookController and its FormController), SkateFormObj (the survey form) and FriendToBeat (the run's).
+// scores and the survey form pop-up), Settings_Uga (the Facebook button and the way back) and FieldsForm (the
+// 3D-text form, which no scene name reaches), and the pieces other builders share: FacebookCheckObj (FacebookCheck
+// with the prefab of the persistent FacebookController and its FormController), SkateFormObj (the survey form) and
+// FriendToBeat (the run's).
 using TouchScript.Gestures;
 using TouchScript.Gestures.Simple;
 using UnityEngine;

@@ -1,6 +1,6 @@
 // Builder of GameScene, the run: the game control and its HUD, the player with its characters, FX and its
-// lane and jump FSMs, the audio with the music's fade-out state, the intro clip, the cameras, the input objects, and the track: the block
-// prefabs registered under Resources "Blocks/Obstacles" that LevelBlocksNew streams.
+// lane and jump FSMs, the audio with the music's fade-out state, the intro clip, the cameras, the input objects,
+// and the track: the block prefabs registered under Resources "Blocks/Obstacles" that LevelBlocksNew streams.
 using System;
 using System.Linq;
 using TouchScript.Gestures;
@@ -210,14 +210,16 @@ public static partial class Scenes
 		gc.cutSceneController = cut;
 		gc.initialAnimationController = intro;
 
-		// The track, with its transition block (reached, it changes the sky and fades the music to the theme's) and, in a block test, the debug HUD of its blocks.
+		// The track, with its transition block (reached, it changes the sky and fades the music to the theme's)
+		// and, in a block test, the debug HUD of its blocks.
 		LevelBlocksNew level = Obj("Level").AddComponent<LevelBlocksNew>();
 		level.levelType = Block.Context.Obstacle;
 		level.maxActiveBlocks = 3;
 		level.blockWaitTime = 1;
 		level.transitionBlock = Prefab("Transition", Block.Dificulty.easy, Block.Theme.Transition, 2).GetComponent<Block>();
 		level.transitionBlock.transform.parent = level.transform;
-		RunnerTrigger gate = Trigger(Obj("ThemeGate", new Vector3(0, 1, 1), level.transitionBlock.gameObject), Vector3.zero, new Vector3(12, 20, 2)).gameObject.AddComponent<RunnerTrigger>();
+		GameObject gateObj = Obj("ThemeGate", new Vector3(0, 1, 1), level.transitionBlock.gameObject);
+		RunnerTrigger gate = Trigger(gateObj, Vector3.zero, new Vector3(12, 20, 2)).gameObject.AddComponent<RunnerTrigger>();
 		gate.entered = gc.ChangeBG;
 		gate.entered += am.CrossFadeBGM;
 		level.debugBlocksHud = Obj("DebugBlocks", hudCam).AddComponent<DebugBlocks>();

@@ -1,6 +1,6 @@
 // Builders of the other menu scenes: Loader (the first scene: the block pool and Facebook, kept across scenes, and
-// Start), Loading (on to the run, with the tutorial) and CharacterSelect (the character carousel, the skates, Play and Back); helpers
-// for tap and UI buttons.
+// Start), Loading (on to the run, with the tutorial) and CharacterSelect (the character carousel, the skates, Play
+// and Back); helpers for tap and UI buttons.
 using TouchScript.Gestures;
 using UnityEngine;
 
