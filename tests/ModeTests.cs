@@ -24,11 +24,16 @@ public class ModeTests : World
 		Assert.True(string.CompareOrdinal(Text("Time"), shown) < 0);
 		Assert.DoesNotContain("Points", Run("show"));
 
+		float z = Player.position.z;
 		Run("tilt -1", "wait 0.5", "tilt 0");
 		Assert.Equal(-3, Player.localPosition.x);
 		Assert.Equal(-1.5f, Gc.nonVRCamera.transform.position.x);
 		Assert.True(Until(() => Gc.actualSpeed == 0, 4));
 		Assert.True(Gc.downhillDetectorOn);
+		// More hits step back to the same place, not a step further each.
+		Assert.True(Until(() => Gc.actualSpeed > 0, 2) && Until(() => Gc.actualSpeed == 0, 1));
+		Run("wait 2.5");
+		Assert.InRange(Player.position.z, z - 3.05f, z - 2.5f);
 		Run("tilt 1", "wait 0.5", "tilt 0");
 		Assert.True(Until(() => Gc.actualSpeed == Gc.gameStartSpeed, 1.5f));
 		Assert.False(Gc.downhillDetectorOn);

@@ -99,7 +99,13 @@ public class ClipState : MonoBehaviour
 	public string trigger, endEvent;
 	public float length = 1;
 	public Vector3 move;
+	Vector3 home, from;
 	float end = float.MaxValue;
+
+	void Start()
+	{
+		home = transform.localPosition;
+	}
 
 	void Update()
 	{
@@ -108,6 +114,7 @@ public class ClipState : MonoBehaviour
 		{
 			a.ResetTrigger(trigger);
 			end = Time.time + length;
+			from = transform.localPosition;
 		}
 		if (a.enabled && Time.time >= end)
 		{
@@ -116,7 +123,7 @@ public class ClipState : MonoBehaviour
 		}
 		else if (a.enabled && end < float.MaxValue)
 		{
-			transform.localPosition += move * (Time.deltaTime / length);
+			transform.localPosition = Vector3.Lerp(from, home + move, 1 - (end - Time.time) / length);
 		}
 	}
 }
