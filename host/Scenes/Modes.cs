@@ -92,8 +92,8 @@ public class GazeTrigger : MonoBehaviour
 }
 
 // Scene data playing a state of an animator controller (GameControl's step-back, the music's fade-out): its trigger runs
-// the state's clip, which moves this object by move over its length (GameControl's carries VRController and the runner
-// under it in downhill) and ends with the event endEvent.
+// the state's clip, which moves this object over its length to its place in the scene plus move (GameControl's carries
+// VRController and the runner under it in downhill) and ends with the event endEvent.
 public class ClipState : MonoBehaviour
 {
 	public string trigger, endEvent;
