@@ -32,7 +32,7 @@ public class ModeTests : World
 		Assert.True(Gc.downhillDetectorOn);
 		// More hits step back to the same place, not a step further each.
 		Assert.True(Until(() => Gc.actualSpeed > 0, 2) && Until(() => Gc.actualSpeed == 0, 1));
-		Run("wait 2.5");
+		Assert.False(Until(() => Gc.actualSpeed > 0, 6));
 		Assert.InRange(Player.position.z, z - 3.05f, z - 2.5f);
 		Run("tilt 1", "wait 0.5", "tilt 0");
 		Assert.True(Until(() => Gc.actualSpeed == Gc.gameStartSpeed, 1.5f));

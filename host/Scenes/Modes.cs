@@ -93,7 +93,8 @@ public class GazeTrigger : MonoBehaviour
 
 // Scene data playing a state of an animator controller (GameControl's step-back, the music's fade-out): its trigger runs
 // the state's clip, which moves this object over its length to its place in the scene plus move (GameControl's carries
-// VRController and the runner under it in downhill) and ends with the event endEvent.
+// VRController and the runner under it in downhill) and ends with the event endEvent. It plays after the scripts' Update,
+// as an Animator does.
 public class ClipState : MonoBehaviour
 {
 	public string trigger, endEvent;
@@ -107,7 +108,7 @@ public class ClipState : MonoBehaviour
 		home = transform.localPosition;
 	}
 
-	void Update()
+	void LateUpdate()
 	{
 		Animator a = GetComponent<Animator>();
 		if (a.IsTriggerSet(trigger))
