@@ -114,7 +114,10 @@ public class AudioGameManager : MonoBehaviour {
 	
 	public void PlayStartShout()
 	{
-		voice.PlayOneShot(currentChar.startRunAwaySound[Random.Range(0,currentChar.startRunAwaySound.Length)]);
+		if(currentChar.startRunAwaySound.Length != 0)
+		{
+			voice.PlayOneShot(currentChar.startRunAwaySound[Random.Range(0,currentChar.startRunAwaySound.Length)]);
+		}
 	}
 	
 	public void PlayRunAwaySound()

@@ -116,24 +116,24 @@ public class CardboardGameController : MonoBehaviour
 				// Euler z runs 0-360: a left tilt reads as a small value and a right tilt wraps to
 				// near 360. The 85 and 275 bounds keep the tilt within 85 degrees either side, and
 				// the rate test ignores slow tilts.
-				if((Mathf.Abs(lastFrameAngleZ - angleZ)/Time.deltaTime) > minAccelToTriggerRightLeft
+				if((Mathf.Abs(Mathf.DeltaAngle(lastFrameAngleZ, angleZ))/Time.deltaTime) > minAccelToTriggerRightLeft
 					&& angleZ<leftAngleLimit && angleZ < 85)
 				{
 						GoToLeft();
 				}
-				else if((Mathf.Abs(lastFrameAngleZ - angleZ)/Time.deltaTime) > minAccelToTriggerRightLeft
+				else if((Mathf.Abs(Mathf.DeltaAngle(lastFrameAngleZ, angleZ))/Time.deltaTime) > minAccelToTriggerRightLeft
 					&& angleZ > rightAngleLimit && angleZ > 275)
 				{
 						GoToRight();
 				}
 				
 				// lastFrameAngleY holds the previous frame's x (pitch) angle, not y.
-				if((Mathf.Abs(lastFrameAngleY - angleX)/Time.deltaTime) > minAccelToTriggerUpDown
+				if((Mathf.Abs(Mathf.DeltaAngle(lastFrameAngleY, angleX))/Time.deltaTime) > minAccelToTriggerUpDown
 					&& angleX<downAngleLimit && angleX < 85)
 				{
 						GoDown();
 				}
-				else if((Mathf.Abs(lastFrameAngleY - angleX)/Time.deltaTime) > minAccelToTriggerUpDown
+				else if((Mathf.Abs(Mathf.DeltaAngle(lastFrameAngleY, angleX))/Time.deltaTime) > minAccelToTriggerUpDown
 					&& angleX > upAngleLimit && angleX > 275)
 				{
 						GoUp();

@@ -973,7 +973,7 @@ public class GameControl : MonoBehaviour {
 			player.GetComponent<Rigidbody>().isKinematic = false;
 			
 			levelStar.SetActive(false);
-			
+			return;
 		}
 		
 		
@@ -1063,9 +1063,11 @@ public class GameControl : MonoBehaviour {
 			
 		
 		// normalSpeed is saved only on the first pickup, so collecting the pickup again refreshes
-		// the timer without stacking the bonus.
+		// the timer without stacking the bonus. The ramp is paused so it does not overwrite the
+		// bonus; StopSpeedUp starts it again.
 		if(!speedingUp)
 		{
+			StopCoroutine("LevelTime");
 			normalSpeed = actualSpeed;
 			actualSpeed = actualSpeed + SpeedupPower;
 			
@@ -1098,6 +1100,7 @@ public class GameControl : MonoBehaviour {
 			nonVRCamera.transform.parent.GetComponent<CameraMoveBehaviour>().incFov = 0;
 			
 			actualSpeed = normalSpeed;
+			StartCoroutine("LevelTime");
 			
 			powerUpHud.DeactivatePower(speedupHud);
 			

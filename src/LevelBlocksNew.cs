@@ -204,6 +204,10 @@ public class LevelBlocksNew : MonoBehaviour {
 		if (testBlock != null) {
 
 			SetBlock(testBlock);
+			if (testBlock.dificulty == Block.Dificulty.hard)
+				availableHardIndexes.Remove(testBlock.id);
+			else if (testBlock.dificulty == Block.Dificulty.easy)
+				availableEasyIndexes.Remove(testBlock.id);
 
 		}
 
@@ -619,7 +623,7 @@ public class LevelBlocksNew : MonoBehaviour {
 			else{
 
 				// Efective choosing
-				if (UnityEngine.Random.value > hardProbability || hardBlocksCount == 0)
+				if (UnityEngine.Random.value > hardProbability || availableHardIndexes.Count == 0)
 				{
 					blockIndex = availableEasyIndexes.ElementAt(UnityEngine.Random.Range(0,availableEasyIndexes.Count));
 					SetBlock (easyBlocks[blockIndex]);

@@ -79,7 +79,7 @@ public class LiveObject : CollectableBehaviour {
 
 		}
 
-		if(gameControl.isDownHillMode && gameControl.downhillDetectorOn)
+		if((anim) && (!gameControl.gameEnded) && gameControl.isDownHillMode && gameControl.downhillDetectorOn)
 		{
 			// In downhill mode with the detector on, it also moves forward at twice the speed,
 			// which gives a net +speed while animating.

@@ -78,8 +78,8 @@ public class PauseButtonBehaviour : MonoBehaviour {
 		}
 		
     private void OnApplicationFocus(bool focusStatus) {
-        // Losing focus pauses the game, except in virtual reality mode.
-        if(focusStatus == false && !gameControl.useVirtualReality) {
+        // Losing focus pauses the game, except in virtual reality mode or when already paused.
+        if(focusStatus == false && !gameControl.useVirtualReality && Time.timeScale != 0) {
             Pause();
         }
     }

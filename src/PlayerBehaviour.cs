@@ -432,6 +432,7 @@ public class PlayerBehaviour : MonoBehaviour {
 	/// After blinkingTime the player is hittable again and life regen starts.
 	/// </summary>
 	private IEnumerator WarningLifeTime() {
+		invencible = true;
 		yield return new WaitForSeconds(blinkingTime);
 		invencible = false;
 		StartCoroutine("RecoverLife");

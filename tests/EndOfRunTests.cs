@@ -113,10 +113,16 @@ public class EndOfRunTests : World
 		Run("flick up");
 		Assert.Equal("JUMPING", Player.jumpFsm.ActiveStateName);
 
+		// Focus lost during the count changes nothing: the run goes on with its curve change.
+		Gc.newCurve = new Vector4(50, 0, 0, 0);
+		Gc.changingCurve = true;
 		Run("key Escape");
 		Assert.Equal(0, Time.timeScale);
-		Run("press Resume", "wait 2.2");
+		Run("press Resume", "wait 0.5");
+		Commands.Find("Pause").SendMessage("OnApplicationFocus", false);
+		Run("wait 1.7");
 		Assert.Equal(1, Time.timeScale);
+		Assert.True(Gc.changingCurve);
 		Commands.Find("Pause").SendMessage("OnApplicationFocus", false);
 		Assert.True(Shown("Paused"));
 		Run("key Escape");

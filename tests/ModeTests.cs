@@ -59,7 +59,9 @@ public class ModeTests : World
 		Assert.True(((CardboardHead)UnityEngine.Object.FindObjectOfType(typeof(CardboardHead))).trackRotation);
 		Assert.False(Named("GazePointer").activeSelf);
 
-		// A quick roll moves a lane; a slow return does not.
+		// A slight roll across zero moves nothing; a quick roll moves a lane; a slow return does not.
+		Run("look 0 0 -1", "look 0 0 1", "wait 0.5");
+		Assert.Equal(0, Player.localPosition.x);
 		Run("look 0 0 20", "look 0 0 10", "look 0 0 0", "wait 0.5");
 		Assert.Equal(-3, Player.localPosition.x);
 		Assert.True(Until(() => Gc.gameEnded, 4));

@@ -46,6 +46,11 @@ public class RunTests : World
 		Assert.Equal(200, opening.transform.localPosition.x);
 		Assert.Contains(Engine.Objects, o => o.activeSelf && o.name.StartsWith("SkatePark") && o.transform.localPosition.z < 40);
 		Assert.True(Named("Mountains").transform.localPosition.z < 60 && Named("Sky").renderer.sharedMaterial.mainTextureOffset.x > 0);
+
+		// With every hard block of the theme on the track, the next one is easy.
+		((LevelBlocksNew)UnityEngine.Object.FindObjectOfType(typeof(LevelBlocksNew))).maxActiveBlocks = 20;
+		Run("wait 0.1");
+		Assert.Contains(Engine.Objects, o => o.activeSelf && o.name.StartsWith("SkatePark") && o.name.EndsWith("e"));
 	}
 
 	[Fact]
@@ -62,6 +67,14 @@ public class RunTests : World
 
 		Run("flick right");
 		Assert.True(Until(() => Player.life < 3, 4));
+		// Another hit while blinking costs nothing.
+		GameObject hit = new GameObject("Hit");
+		hit.tag = "Block";
+		hit.AddComponent<BoxCollider>();
+		hit.transform.position = Player.transform.position + Vector3.up;
+		Run("wait 0.2");
+		Assert.Equal(2, Player.life);
+		UnityEngine.Object.Destroy(hit);
 		Run("flick left", "wait 0.5");
 		Assert.Equal(0, Player.transform.localPosition.x);
 		Assert.True(Named("Life").transform.localScale.y > 0.2f);
@@ -152,8 +165,10 @@ public class RunTests : World
 		Start(null, ("doubleCoins", level), ("pimenta", level), ("pterodatilo", level));
 		Gc.StartDoubleCoins();
 		Gc.StartSpeedup();
+		float speed = Gc.actualSpeed;
 		Gc.StartKite();
 		Run("wait " + (seconds - 0.2f));
+		Assert.Equal(speed, Gc.actualSpeed);
 		Assert.True(Named("DoubleCoinsHud").activeSelf && Named("SpeedupHud").activeSelf && Named("KiteHud").activeSelf && !Gc.fallingKite);
 		Run("wait 0.4");
 		Assert.False(Named("DoubleCoinsHud").activeSelf || Named("SpeedupHud").activeSelf || Gc.doubleCoins || Gc.speedingUp);
