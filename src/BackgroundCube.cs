@@ -31,6 +31,6 @@ public class BackgroundCube : MonoBehaviour
         transform.localScale = Vector3.one*scale;
 		
         // RotationSpeed is in full turns per second.
-        transform.RotateAroundLocal(axis, RotationSpeed*360*Time.deltaTime);
+        transform.RotateAroundLocal(axis, RotationSpeed*360*Mathf.Deg2Rad*Time.deltaTime);
     }
 }

@@ -88,6 +88,11 @@ public class ButtonQualityPopUp : MonoBehaviour
 
                 break;
             case Gesture.GestureState.Cancelled:
+            case Gesture.GestureState.Failed:
+                if (up != null)
+                {
+                    model.renderer.material.mainTexture = up;
+                }
                 break;
             case Gesture.GestureState.Possible:
                 break;

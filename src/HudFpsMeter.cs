@@ -37,9 +37,9 @@ public class HudFpsMeter : MonoBehaviour
 	// Update is called once per frame
 	void Update()
 	{
-		timeleft -= Time.deltaTime;
-		// Per-frame fps in game time. At timeScale 0 the frame adds 0.
-		accum += Time.timeScale / Time.deltaTime;
+		timeleft -= Time.unscaledDeltaTime;
+		// Per-frame fps in real time, so a pause (timeScale 0) still counts its frames.
+		accum += 1 / Time.unscaledDeltaTime;
 		++frames;
 
 		// Interval ended - update GUI text and start new interval

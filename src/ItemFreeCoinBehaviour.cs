@@ -168,7 +168,7 @@ public class ItemFreeCoinBehaviour : MonoBehaviour {
 			break;
 		case typeFreeCoin.ViewVideo:
 			if(Application.internetReachability != NetworkReachability.NotReachable){
-				checkObject.SetActive(true);
+				checkObject.SetActive(false);
 			}
 			else {
 				checkObject.SetActive(true);

@@ -53,7 +53,10 @@ public class iTweenAnimation : MonoBehaviour
 		{
 			// Stays hidden until starting() runs at the next tween's start, so it remains
 			// invisible through the delay.
-			gameObject.renderer.enabled = false;
+			if(gameObject.renderer!=null)
+			{
+				gameObject.renderer.enabled = false;
+			}
 		}
 	}
 	public void AnimateIn()

@@ -59,6 +59,11 @@ public class ToolTests : World
 	public void TouchDemoObjectsSplitSpawnSlideTurnBumpAndCopyColour()
 	{
 		Load("TouchDemo");
+		// The background cube turns RotationSpeed (1) turns a second: 12 degrees a frame.
+		Transform background = Named("BackgroundCube").transform;
+		Quaternion turned = background.rotation;
+		Engine.Step();
+		Near((float)Math.Cos(6 * Math.PI / 180), Math.Abs(Quaternion.Dot(turned, background.rotation)), 0.0001f);
 		Run("tap Cube", "tap Floor", "drag Side 0 2", "wait 1", "press SideButton", "press Bump");
 		GameObject cubes = Named("Cubes");
 		Assert.Equal(8, cubes.GetComponentsInChildren<Breaker>(true).Length);
@@ -155,6 +160,12 @@ public class ToolTests : World
 			Assert.Matches("^40.00 FPS " + Color.green.ToString().Replace("(", "\\(").Replace(")", "\\)") + " Max:40 Min:8 Med:24", Reading(1 / 40f));
 			Assert.Matches("^20.00 FPS .* Max:40 Min:8 Med:22.66", Reading(1 / 20f));
 			Assert.Equal(Color.yellow, fps.material.color);
+			// Paused, the meter goes on reading real frames.
+			Engine.frameTime = 1 / 30f;
+			Time.timeScale = 0;
+			Run("wait 1");
+			Assert.StartsWith("30.00 FPS", fps.text);
+			Assert.DoesNotContain("NaN", Named("MedFps").guiText.text);
 		}
 		finally
 		{
