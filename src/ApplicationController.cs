@@ -685,16 +685,15 @@ public class ApplicationController : MonoBehaviour {
 
 		if(String.IsNullOrEmpty(PlayerPrefs.GetString("lastDateScore")))
 		{
-			// ToLongDateString keeps only the day, so the parsed value is midnight of that day and
-			// the 4-hour gap is measured from there.
-			PlayerPrefs.SetString("lastDateScore", DateTime.Now.ToLongDateString());
+			// The time of day is kept too, so the 4-hour gap is measured from the post itself.
+			PlayerPrefs.SetString("lastDateScore", DateTime.Now.ToString());
 			return true;
 		}
 		else
 		{
 			if(DateTime.Parse(PlayerPrefs.GetString("lastDateScore")) < DateTime.Now.AddHours(-4))
 			{
-				PlayerPrefs.SetString("lastDateScore", DateTime.Now.ToLongDateString());
+				PlayerPrefs.SetString("lastDateScore", DateTime.Now.ToString());
 				return true;
 			}
 		}

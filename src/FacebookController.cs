@@ -201,7 +201,7 @@ public class FacebookController : MonoBehaviour {
 		Debug.Log(" *** Facebook >> ReauthSuccess ***  permissionIsValid: "+ permissionIsValid );
 		res += "ReauthSuccess\n";
 		
-		this.CheckPermissions();
+		permissionIsValid = this.CheckPermissions();
 		if (permissionIsValid) {
 			this.GetMyScore();
 			this.OnNextAction();
@@ -245,6 +245,7 @@ public class FacebookController : MonoBehaviour {
 
 		bool sessionOk = FacebookBindingZalvedor.isSessionValid();
 		if (!sessionOk) {
+			this.tempScore = score;
 			this.nextAction = NEXT_ACTION_POST_SCORE;
 			if (!loggedIn)
 				Login();
@@ -290,11 +291,15 @@ public class FacebookController : MonoBehaviour {
 	private void OnGetScoreComplete(string error, object result) {
 		
 		var dict = result as Hashtable;
+		if (!String.IsNullOrEmpty(error) || dict == null)
+			return;
 		var data = dict["data"] as ArrayList;
+		if (data == null || data.Count == 0)
+			return;
 		var hashResult = data[0] as Hashtable;
 		var userHash = hashResult["user"] as Hashtable;
 		
-		double myScore = (double)hashResult["score"];
+		double myScore = Convert.ToDouble(hashResult["score"]);
 		string id = userHash["id"] as string;
 		string name = userHash["name"] as string;
 		name = name.Split(' ')[0];
@@ -523,6 +528,7 @@ public class FacebookController : MonoBehaviour {
 				FacebookBindingZalvedor.setSessionLoginBehavior();
 				FacebookAndroid.loginWithPublishPermissions(new string[]{"publish_actions"});
 				newState = FaceBookStates.ST_02_INIT_ENDGAME;
+				break;
 			}
 
 			Debug.Log("Post Score");
@@ -535,7 +541,7 @@ public class FacebookController : MonoBehaviour {
 			
 			Debug.Log("ST_05_SETTING_BEHAVIOR_READ");
 			FacebookBindingZalvedor.setSessionLoginBehavior();
-			FacebookAndroid.loginWithPublishPermissions(new string[] { "email", "user_birthday", "user_hometown", "user_likes", "user_games_activity", "user_friends", "user_games_activity" });
+			FacebookAndroid.loginWithReadPermissions(new string[] { "email", "user_birthday", "user_hometown", "user_likes", "user_games_activity", "user_friends", "user_games_activity" });
 			
 			FacebookBindingZalvedor.setSessionLoginBehavior();
 			FacebookAndroid.loginWithPublishPermissions(new string[] { "publish_actions" });
@@ -848,6 +854,10 @@ public class FacebookController : MonoBehaviour {
 	}
 	
 	void ScoresCallback(string error, object response) {
+		if (!String.IsNullOrEmpty(error)) {
+			newState = FaceBookStates.ERR_03_GENERAL_ERROR;
+			return;
+		}
 
 		scores = new Dictionary<string, object>();
 		
@@ -884,13 +894,14 @@ public class FacebookController : MonoBehaviour {
 		yield return www;
 		
 		if (string.IsNullOrEmpty(www.error)) {
-			if (www.texture.height != 8) {
-				friendImages.Add(uid, www.texture);
+			Texture2D texture = www.texture;
+			if (texture.height != 8) {
+				friendImages[uid] = texture;
 			} else {
-				friendImages.Add(uid, faceNotFound);
+				friendImages[uid] = faceNotFound;
 			}
 		} else {
-			friendImages.Add(uid, faceNotFound);
+			friendImages[uid] = faceNotFound;
 		}
 		www.Dispose();
 		www = null;
@@ -1073,7 +1084,7 @@ public class FacebookController : MonoBehaviour {
 		_bestScore = -1;
 		
 		string[] loginPermission = new string[] { "publish_actions" };
-		FacebookAndroid.loginWithReadPermissions(loginPermission);
+		FacebookAndroid.loginWithPublishPermissions(loginPermission);
 	}
 	
 	public void InvitePlayer() {

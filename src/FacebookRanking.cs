@@ -50,8 +50,7 @@ public class FacebookRanking
 	
 	/// <summary>
 	/// Only players other than myId with a score at or above tempScore qualify. With none, id stays
-	/// myId and the player's own entry is returned. myId must be a key in the ranking or the lookup
-	/// below throws.
+	/// myId and the player's own entry is returned, or null when the ranking has no entry for myId.
 	/// </summary>
 	public FacebookPlayer GetNextPlayerByScore()
 	{
@@ -86,7 +85,7 @@ public class FacebookRanking
 				}
 			}
 		}
-		if(_ranking[id] != null)
+		if(_ranking.ContainsKey(id))
 		{
 			Debug.Log("Player to beat: " + _ranking[id].name + " with " + _ranking[id].score + " points.");
 			_scoreToBeat = _ranking[id].score;
@@ -105,7 +104,7 @@ public class FacebookRanking
 
 	/// <summary>
 	/// Picks a new target only once points pass the current score to beat. With 120 to beat, 121
-	/// picks a new target and returns true; 120 returns false.
+	/// picks a new target and returns true, or false with nobody left; 120 returns false.
 	/// </summary>
 	public bool UpdateMyScore(int points)
 	{
@@ -114,7 +113,7 @@ public class FacebookRanking
 		if (tempScore > _scoreToBeat)
 		{
 			playerToBeat = GetNextPlayerByScore();
-			return true;
+			return playerToBeat != null;
 		}
 		return false;
 	}

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections;
+using System.Globalization;
 using Prime31;
 
 /// <summary>
@@ -88,11 +89,11 @@ public class SkateFormData
 				
 				// Produces text like H.ACC=5.0000 V.ACC=3.0000
 				// COORD=(-23.550000,-46.633333,760.000000).
-				m_gps = "H.ACC=" + data.horizontalAccuracy.ToString("0.0000") +
-						" V.ACC=" + data.verticalAccuracy.ToString("0.0000") +
-						" COORD=(" + data.latitude.ToString("0.000000") +
-						"," + data.longitude.ToString("0.000000") +
-						"," + data.altitude.ToString("0.000000") +
+				m_gps = "H.ACC=" + data.horizontalAccuracy.ToString("0.0000", CultureInfo.InvariantCulture) +
+						" V.ACC=" + data.verticalAccuracy.ToString("0.0000", CultureInfo.InvariantCulture) +
+						" COORD=(" + data.latitude.ToString("0.000000", CultureInfo.InvariantCulture) +
+						"," + data.longitude.ToString("0.000000", CultureInfo.InvariantCulture) +
+						"," + data.altitude.ToString("0.000000", CultureInfo.InvariantCulture) +
 						")";
 			}
 			catch (System.Exception e)

@@ -82,6 +82,13 @@ public class FacebookTests : World
 
 		Run("tap ConnectFacebook", "wait 0.1");
 		Assert.Equal(new[] { "https://fb.me/YOUR_APP_LINK_ID" }, FacebookAndroid.invites);
+
+		// Scores asked for once the session has ended stop at the error state.
+		FacebookController fb = (FacebookController)Object.FindObjectOfType(typeof(FacebookController));
+		Run("load leaderboard");
+		Assert.True(Until(() => fb.state == FaceBookStates.ST_09_GETTING_ME, 1));
+		FacebookAndroid.logout();
+		Assert.True(Until(() => fb.state == FaceBookStates.ERR_03_GENERAL_ERROR, 1));
 	}
 
 	[Fact]
@@ -178,6 +185,10 @@ public class FacebookTests : World
 		Assert.Equal(120, rank.scoreToBeat);
 		Assert.True(rank.UpdateMyScore(301));
 		Assert.Equal(50, rank.scoreToBeat);
+
+		// With no score of my own, past the last friend there is nobody left to beat.
+		rank = new FacebookRanking("me", ranking.Where(p => p.Key != "me").ToDictionary(p => p.Key, p => p.Value));
+		Assert.False(rank.UpdateMyScore(301));
 	}
 
 	[Fact]
