@@ -1100,7 +1100,10 @@ public class GameControl : MonoBehaviour {
 			nonVRCamera.transform.parent.GetComponent<CameraMoveBehaviour>().incFov = 0;
 			
 			actualSpeed = normalSpeed;
-			StartCoroutine("LevelTime");
+			// After a downhill hit BackSpeedAfterHitOnDownhill starts the ramp itself.
+			StopCoroutine("LevelTime");
+			if(!_downhillDetectorOn)
+				StartCoroutine("LevelTime");
 			
 			powerUpHud.DeactivatePower(speedupHud);
 			
