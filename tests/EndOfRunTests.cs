@@ -3,8 +3,8 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// The end of a run in GameScene: death and save-me (a), the results and touch to continue (b), pause (c); then the
-// record rule and the save-me count rule. A run dies on the left lane's next BlockDie.
+// The end of a run in GameScene: death and save-me, the results and touch to continue, pause; then the record
+// rule and the save-me count rule. A run dies on the left lane's next BlockDie.
 public class EndOfRunTests : World
 {
 	static PlayerBehaviour Player { get { return PlayerBehaviour._instance; } }

@@ -6,9 +6,9 @@ using TouchScript.Gestures.Simple;
 using UnityEngine;
 using Xunit;
 
-// Facebook through FacebookController's states: login, logout and invite (a), the leaderboard (b), scores (c), the
-// survey form and its post to the studio server (d), the 3D-text form (e); then the friend to beat, the form
-// validators and the form's retry. The device's account is Ana Souza (id "me").
+// Facebook through FacebookController's states: login, logout and invite, the leaderboard, scores, the survey
+// form and its post to the studio server, the 3D-text form; then the friend to beat, the form validators and the
+// form's retry. The device's account is Ana Souza (id "me").
 public class FacebookTests : World
 {
 	public FacebookTests()

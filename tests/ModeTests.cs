@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// The downhill run (a) and the VR run (b), then the countdown's borrow rule and the steering limits.
+// The downhill run and the VR run, then the countdown's borrow rule and the steering limits.
 public class ModeTests : World
 {
 	static Transform Player { get { return PlayerBehaviour._instance.transform; } }

@@ -3,8 +3,8 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// A run in GameScene: the intro into the run (a), the controls (b), pickups and power-ups (c), then the rules
-// they rest on. A test block (ApplicationController.levelBlockTest, an easy block the insane run never picks
+// A run in GameScene: the intro into the run, the controls, pickups and power-ups, then the rules they rest
+// on. A test block (ApplicationController.levelBlockTest, an easy block the insane run never picks
 // itself) follows the opening block where a test needs one.
 public class RunTests : World
 {

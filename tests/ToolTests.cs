@@ -4,8 +4,8 @@ using Prime31;
 using UnityEngine;
 using Xunit;
 
-// The debug tools (a), the touch demo objects (b), the scenery and UI helpers (c), the ads wrapper (d), then the hack
-// button's tap count and the FPS meter's figures.
+// The debug tools, the touch demo objects, the scenery and UI helpers, the ads wrapper, then the hack button's
+// tap count and the FPS meter's figures.
 public class ToolTests : World
 {
 	string Taps(string name, int count)

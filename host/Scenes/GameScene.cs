@@ -89,8 +89,7 @@ public static partial class Scenes
 		pb.basicFsm = LaneFsm(pb);
 		pb.jumpFsm = JumpFsm(pb);
 		Obj("Floor", null, "Floor").AddComponent<BoxCollider>().size = new Vector3(12, 1, 400);
-		GameObject star = Off("LevelStar", null);
-		gc.levelStar = star;
+		gc.levelStar = Off("LevelStar", null);
 
 		// The cameras: the run camera under its rig (field of view, boost FSM), the sky, the VR rig.
 		GameObject rig = Obj("CameraRig", new Vector3(0, 4, -8), p);
@@ -323,7 +322,7 @@ public static partial class Scenes
 	static PlayMakerFSM JumpFsm(PlayerBehaviour pb)
 	{
 		PlayMakerFSM f = pb.gameObject.AddComponent<PlayMakerFSM>();
-		float crawled = 0;
+		float crawlEnd = 0;
 		f.Fsm.AddState("JUMPING", () => AudioGameManager._instance.PlayJump(), Move(f, false, 3, 10, "top"));
 		f.Fsm.AddState("FALLING", null, Move(f, false, 0, 10, null));
 		f.Fsm.AddState("RUNNING", null, () =>
@@ -334,9 +333,9 @@ public static partial class Scenes
 			}
 		});
 		f.Fsm.AddState("FORCE_DOWN", null, Move(f, false, 0, 30, null));
-		f.Fsm.AddState("CRAWLING", () => crawled = Time.time + 0.8f, () =>
+		f.Fsm.AddState("CRAWLING", () => crawlEnd = Time.time + 0.8f, () =>
 		{
-			if (Time.time >= crawled)
+			if (Time.time >= crawlEnd)
 			{
 				f.Fsm.Event("finished");
 			}
@@ -355,14 +354,14 @@ public static partial class Scenes
 	}
 
 	// A state's action: each frame moves the player's x (or y) toward a value, then sends done (if any).
-	static Action Move(PlayMakerFSM f, bool x, float to, float speed, string done)
+	static Action Move(PlayMakerFSM f, bool alongX, float to, float speed, string done)
 	{
 		return () =>
 		{
 			Vector3 v = f.transform.localPosition;
-			float at = x ? v.x : v.y, step = speed * Time.deltaTime;
+			float at = alongX ? v.x : v.y, step = speed * Time.deltaTime;
 			at = Math.Abs(to - at) <= step ? to : at + Math.Sign(to - at) * step;
-			f.transform.localPosition = x ? new Vector3(at, v.y, v.z) : new Vector3(v.x, at, v.z);
+			f.transform.localPosition = alongX ? new Vector3(at, v.y, v.z) : new Vector3(v.x, at, v.z);
 			if (done != null && at == to)
 			{
 				f.Fsm.Event(done);

@@ -25,7 +25,7 @@ public static partial class Scenes
 			StoreItem item = Obj(names[i], new Vector3(0, -2 * i, 0), sections.itensSection).AddComponent<StoreItem>();
 			item.item = (StoreItem.Item)System.Enum.Parse(typeof(StoreItem.Item), names[i]);
 			item.price = prices[i];
-			item.maxLevel = i == 4 ? 99 : 5;
+			item.maxLevel = item.item == StoreItem.Item.Raio ? 99 : 5;
 			Label(names[i] + "Price", item.gameObject, prices[i].ToString());
 			NavigateCharButton buy = MenuTap<NavigateCharButton>("Buy" + names[i], item.gameObject);
 			buy.gameObject.AddComponent<BoxCollider>();
@@ -51,7 +51,7 @@ public static partial class Scenes
 			f.typeItem = (typeFreeCoin)i;
 			f.priceObject = Obj(kinds[i] + "Price", f.gameObject);
 			// Refresh writes the coins of each but the free video and the form.
-			if (i != 4 && i != 6)
+			if (f.typeItem != typeFreeCoin.ViewVideoFree && f.typeItem != typeFreeCoin.Formulary)
 			{
 				Label(kinds[i] + "Coins", f.priceObject);
 			}
