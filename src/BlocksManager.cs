@@ -24,7 +24,7 @@ public class BlocksManager : MonoBehaviour
 					container.transform.position = Vector3.zero;
 					container.name = "AUTO BlocksManager";
 					
-					_instance = container.AddComponent<BlocksManager>() as BlocksManager;
+					_instance = container.AddComponent<BlocksManager>();
 					
 					if (_instance == null ) {
 						Debug.LogWarning("BlocksManager Class was NOT instantiate!!");
@@ -47,21 +47,21 @@ public class BlocksManager : MonoBehaviour
         blocksTensos = Resources.LoadAll("Blocks/Decoration", typeof(GameObject));
 
         // Union drops a prefab returned by both folders, so each prefab is copied only once.
-        Object [] blocksAux = Enumerable.ToArray<Object> (blocksLeveis.Union(blocksTensos));
+        Object [] blockPrefabs = blocksLeveis.Union(blocksTensos).ToArray();
 
-        foreach(GameObject bloco in blocksAux)
+        foreach(GameObject bloco in blockPrefabs)
         {
-            GameObject aux = Instantiate(bloco) as GameObject;
+            GameObject blockCopy = Instantiate(bloco) as GameObject;
 
-            aux.GetComponent<Block>().WakeUp();
-            aux.transform.parent = transform;
-            aux.name = bloco.name;
+            blockCopy.GetComponent<Block>().WakeUp();
+            blockCopy.transform.parent = transform;
+            blockCopy.name = bloco.name;
             // Copies start hidden and are kept under this object, which survives scene loads.
-            aux.gameObject.SetActive(false);
+            blockCopy.gameObject.SetActive(false);
 
-            aux.isStatic = true;
+            blockCopy.isStatic = true;
 
-            blocks.Add(aux);
+            blocks.Add(blockCopy);
         }
 
         //Doesn't destroy this object between scenes

@@ -75,7 +75,7 @@ public class GameControl : MonoBehaviour {
 
 	public int powerUpPoints;
 	private float secondsKite;
-	private float tmp_lvlSpeed;
+	private float speedBeforeHit;
 
 	public float[] powerUpTimeSteps;
 	
@@ -633,7 +633,7 @@ public class GameControl : MonoBehaviour {
 	public void TakeOneSpeedControl()
 	{
 		// The current speed is kept, then the run is slowed to 10 while TakeOneTime is paused.
-		tmp_lvlSpeed = actualSpeed;
+		speedBeforeHit = actualSpeed;
 		actualSpeed = 10;
 		StartCoroutine ("TakeOneTime");
 	}
@@ -779,7 +779,7 @@ public class GameControl : MonoBehaviour {
 		StopCoroutine("LevelTime");
 		
 		yield return new WaitForSeconds(0.7f);
-		actualSpeed = tmp_lvlSpeed;
+		actualSpeed = speedBeforeHit;
 		// Pulls the ramp clock back 5 units, so speed resumes a little lower on the curve. This
 		// formula leaves out cyclePlus and brakeForce. It also overwrites the restore on the line
 		// before it.
@@ -1216,7 +1216,7 @@ public class GameControl : MonoBehaviour {
 		
 		// The themes rotate through indices 0, 1 and 2. After index 2 the run goes back to
 		// SkatePark and counts one more cycle.
-		if ((int)currentTheme < 2)
+		if (currentTheme < Block.Theme.Beach)
 		{   
 			currentTheme++;
 		}

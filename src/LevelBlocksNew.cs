@@ -36,7 +36,7 @@ public class LevelBlocksNew : MonoBehaviour {
 
 	Block[] hardBlocks;
 
-	Block[] initialBlock;
+	Block[] initialBlocks;
 
 	Block boostBlock;
 
@@ -56,7 +56,7 @@ public class LevelBlocksNew : MonoBehaviour {
 
 	Vector3 awayPosition;
 
-	Vector3 tmp;
+	Vector3 blockPosition;
 
 
 
@@ -192,9 +192,9 @@ public class LevelBlocksNew : MonoBehaviour {
 
 		if ((!levelStar) && (boost == 0)) {
 
-			initialBlock[UnityEngine.Random.Range(0, initialBlock.Length)].gameObject.SetActive(false);
+			initialBlocks[UnityEngine.Random.Range(0, initialBlocks.Length)].gameObject.SetActive(false);
 
-			SetBlock (initialBlock[UnityEngine.Random.Range(0, initialBlock.Length)]);
+			SetBlock (initialBlocks[UnityEngine.Random.Range(0, initialBlocks.Length)]);
 
 
 
@@ -214,7 +214,7 @@ public class LevelBlocksNew : MonoBehaviour {
 
 
 		if (levelStar){
-			SetBlock (initialBlock [UnityEngine.Random.Range (0, initialBlock.Length)]);
+			SetBlock (initialBlocks [UnityEngine.Random.Range (0, initialBlocks.Length)]);
 		}
 
 	}
@@ -374,13 +374,13 @@ public class LevelBlocksNew : MonoBehaviour {
 
 		int easyBlockCount = 0;
 
-		int initialBlocksCount = 0;
+		int initialBlockCount = 0;
 
 		easyBlocks = new Block[easyBlocksCount];
 
 		hardBlocks = new Block[hardBlocksCount];
 
-		initialBlock = new Block[this.initialBlocksCount];
+		initialBlocks = new Block[initialBlocksCount];
 
 	availableEasyIndexes = new HashSet<int>();
 
@@ -398,9 +398,9 @@ public class LevelBlocksNew : MonoBehaviour {
 
 					if (block.dificulty == Block.Dificulty.initial){
 
-						AddBlock(initialBlock, initialBlocksCount, block);
+						AddBlock(initialBlocks, initialBlockCount, block);
 
-						initialBlocksCount++;
+						initialBlockCount++;
 
 					}
 
@@ -467,9 +467,9 @@ public class LevelBlocksNew : MonoBehaviour {
 						
 						if (block.dificulty == Block.Dificulty.initial){
 							
-							AddBlock(initialBlock, initialBlocksCount, block);
+							AddBlock(initialBlocks, initialBlockCount, block);
 							
-							initialBlocksCount++;
+							initialBlockCount++;
 						
 						}
 						else if (block.dificulty == Block.Dificulty.boost) {
@@ -571,17 +571,17 @@ public class LevelBlocksNew : MonoBehaviour {
 
 		if (LastTrackBlock == null) {
 
-			tmp.Set(offset_x,0,0);
+			blockPosition.Set(offset_x,0,0);
 
-			block.myTransform.localPosition= tmp;
+			block.myTransform.localPosition= blockPosition;
 
 
 
 		} else {
 
-			tmp.Set(offset_x, 0, LastTrackBlock.GetHookPosition());
+			blockPosition.Set(offset_x, 0, LastTrackBlock.GetHookPosition());
 
-			block.myTransform.localPosition=tmp;				
+			block.myTransform.localPosition=blockPosition;				
 
 		}
 
