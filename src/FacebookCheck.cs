@@ -17,7 +17,7 @@ public class FacebookCheck : MonoBehaviour {
 		FacebookController controller = FindObjectOfType(typeof(FacebookController)) as FacebookController;
 		if (controller == null)
 		{
-			GameObject newObj = Instantiate(facePrefab) as GameObject;
+			Instantiate(facePrefab);
 		}
 	}
 

@@ -169,9 +169,7 @@ public class FacebookController : MonoBehaviour {
 	public bool loggedIn
 	{
 		get {
-			bool _loggedIn = false;
-			_loggedIn = FacebookBindingZalvedor.isSessionValid();
-			return _loggedIn;
+			return FacebookBindingZalvedor.isSessionValid();
 		}
 	}
 	
@@ -234,7 +232,6 @@ public class FacebookController : MonoBehaviour {
 	
 	public void RequestPermissions() {
 		this.currentPermissions = null;
-		string[] myPermission = new string[] { "publish_actions" };
 		FacebookAndroid.loginWithPublishPermissions(new string[] { "publish_actions" });
 	}
 	
@@ -272,7 +269,7 @@ public class FacebookController : MonoBehaviour {
 		postParams.Add("score", score.ToString());
 		
 		// do the POST request and show the entire response when its completed
-		Facebook.instance.graphRequest(endpoint, HTTPVerb.POST, (Dictionary<string, object>)postParams, OnPostGraphComplete);
+		Facebook.instance.graphRequest(endpoint, HTTPVerb.POST, postParams, OnPostGraphComplete);
 	}
 	
 	private void OnPostGraphComplete(string error, object result) {
@@ -924,11 +921,11 @@ public class FacebookController : MonoBehaviour {
 				userName = userName.Split(' ')[0];
 				string scorestr = score["score"].ToString();
 				int scoreint = int.Parse(scorestr);
-				string myId = (string)user["id"];
+				string userId = (string)user["id"];
 				
 				Texture image = null;
-				if (friendImages.TryGetValue(myId, out image)) {
-					bool isMe = myId.Equals(me_id);
+				if (friendImages.TryGetValue(userId, out image)) {
+					bool isMe = userId.Equals(me_id);
 					if (isMe) {
 						me_lastFBscore = scoreint;
 					}
@@ -938,7 +935,7 @@ public class FacebookController : MonoBehaviour {
 						leaderBoard.PutFriend("" + (i + 1) + " - " + userName, image, int.Parse(scorestr), isMe);
 					}
 					
-					FacebookPlayer tempNoob = new FacebookPlayer(myId, userName, scoreint, (Texture2D)image);
+					FacebookPlayer tempNoob = new FacebookPlayer(userId, userName, scoreint, (Texture2D)image);
 					tempRanking.Add(tempNoob.id, tempNoob);
 					
 				} else {
@@ -1088,7 +1085,7 @@ public class FacebookController : MonoBehaviour {
 	}
 	
 	public void InvitePlayer() {
-		FacebookAndroid.showAppInviteDialog("https://fb.me/YOUR_APP_LINK_ID", (string)null);
+		FacebookAndroid.showAppInviteDialog("https://fb.me/YOUR_APP_LINK_ID", null);
 	}
 	
 	public void PostScoreInTimeLine(int record) {
@@ -1177,8 +1174,8 @@ public class FacebookController : MonoBehaviour {
 		
 	}
 		
-	public void SetGameplayBehaviour(FacebookGameplayBehavior fbgp) {
-		fbGameplayBehaviour = fbgp;
+	public void SetGameplayBehaviour(FacebookGameplayBehavior gameplayBehaviour) {
+		fbGameplayBehaviour = gameplayBehaviour;
 	}
 	// -------------------------------------
 	//INTERNET CHECK

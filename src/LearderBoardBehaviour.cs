@@ -47,7 +47,7 @@ public class LearderBoardBehaviour : MonoBehaviour {
 	void Update () {
 	}
 
-	public void PutFriend(string nome,Texture text,int record,bool itsMe)
+	public void PutFriend(string nome,Texture photo,int record,bool itsMe)
 
 	{
 
@@ -57,7 +57,7 @@ public class LearderBoardBehaviour : MonoBehaviour {
 		GameObject instance = Instantiate(friendPrefab) as GameObject;
 		instance.transform.parent = transform;
 		instance.GetComponent<UserRecordFrame>().SetName(nome);
-		instance.GetComponent<UserRecordFrame>().SetPhoto(text);
+		instance.GetComponent<UserRecordFrame>().SetPhoto(photo);
 		instance.GetComponent<UserRecordFrame>().SetRecord(record);
 		
 		if(itsMe){
