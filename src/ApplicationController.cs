@@ -614,35 +614,30 @@ public class ApplicationController : MonoBehaviour {
 	/// </summary>
 	public static float GetCurrentTimeEgg(int idNest)
 	{
-		DateTime returnValue = new DateTime();
-		
-		returnValue = new DateTime();
+		DateTime openDate = new DateTime();
 		
 		if(PlayerPrefs.GetString("NestEgg"+idNest) != String.Empty)
 		{
-			returnValue = DateTime.Parse(PlayerPrefs.GetString("NestEgg"+idNest));
+			openDate = DateTime.Parse(PlayerPrefs.GetString("NestEgg"+idNest));
 		}
 		
-		return (float) (returnValue - DateTime.Now).TotalSeconds;
+		return (float) (openDate - DateTime.Now).TotalSeconds;
 	}
 
-	/// <summary>
-	/// Unlike AvailableNests, this counts empty nests whether they are locked or not.
-	/// </summary>
 	public static bool CanSetNewEgg()
 	{
-		int c = 0;
+		int freeNests = 0;
 
 		for(int i = 0; i < instance.totalNests; i++)
 		{
 			if(PlayerPrefs.GetString("NestEgg" + i) == String.Empty && !IsLockedNest(i))
 			{
 				UnityEngine.Debug.Log(PlayerPrefs.GetString("NestEgg" + i));
-				c++;
+				freeNests++;
 			}
 		}
 
-		if(c > 0)
+		if(freeNests > 0)
 		{
 			return true;
 		}
@@ -652,18 +647,18 @@ public class ApplicationController : MonoBehaviour {
 
 	public static bool AvailableNests()
 	{
-		int c = 0;
+		int freeNests = 0;
 		
 		for(int i = 0; i < instance.totalNests; i++)
 		{
 			if(String.IsNullOrEmpty(PlayerPrefs.GetString("NestEgg" + i)) && !IsLockedNest(i))
 			{
 				UnityEngine.Debug.Log(PlayerPrefs.GetString("NestEgg" + i));
-				c++;
+				freeNests++;
 			}
 		}
 		
-		if(c > 0)
+		if(freeNests > 0)
 		{
 			return true;
 		}

@@ -42,7 +42,7 @@ public class CardboardGameController : MonoBehaviour
 	public float minAccelToTriggerUpDown;
 	public float minAccelToTriggerRightLeft;
 	
-	 float lastFrameAngleY;
+	 float lastFrameAngleX;
 	 float lastFrameAngleZ;
 	
 	bool _allowCardboardMove;
@@ -127,13 +127,12 @@ public class CardboardGameController : MonoBehaviour
 						GoToRight();
 				}
 				
-				// lastFrameAngleY holds the previous frame's x (pitch) angle, not y.
-				if((Mathf.Abs(Mathf.DeltaAngle(lastFrameAngleY, angleX))/Time.deltaTime) > minAccelToTriggerUpDown
+				if((Mathf.Abs(Mathf.DeltaAngle(lastFrameAngleX, angleX))/Time.deltaTime) > minAccelToTriggerUpDown
 					&& angleX<downAngleLimit && angleX < 85)
 				{
 						GoDown();
 				}
-				else if((Mathf.Abs(Mathf.DeltaAngle(lastFrameAngleY, angleX))/Time.deltaTime) > minAccelToTriggerUpDown
+				else if((Mathf.Abs(Mathf.DeltaAngle(lastFrameAngleX, angleX))/Time.deltaTime) > minAccelToTriggerUpDown
 					&& angleX > upAngleLimit && angleX > 275)
 				{
 						GoUp();
@@ -165,7 +164,7 @@ public class CardboardGameController : MonoBehaviour
 				}
 			}
 			
-			lastFrameAngleY = angleX;
+			lastFrameAngleX = angleX;
 			lastFrameAngleZ = angleZ;
 		}
 		

@@ -12,7 +12,7 @@ public class CollectableCoinBehaviour : CollectableBehaviour {
 	bool collect;
 	Vector3 defaultLocalPos;
 	Vector3 defaultPos;
-	Vector3 tmp;
+	Vector3 flightTarget;
 	public bool special;
 	public bool gift;
 
@@ -63,10 +63,10 @@ public class CollectableCoinBehaviour : CollectableBehaviour {
 
 	void GoToPlayer(){
 		// The flight target is 2 units above the player's pivot.
-		tmp.Set(playerTransf.position.x, playerTransf.position.y+2.0f, playerTransf.position.z);
+		flightTarget.Set(playerTransf.position.x, playerTransf.position.y+2.0f, playerTransf.position.z);
 		// Lerp with t = 14·deltaTime covers about 23% of the remaining gap per frame at 60 fps.
 		// Below about 14 fps, t reaches 1 and the coin snaps to the target.
-		transform.position = Vector3.Lerp(transform.position, tmp, 14.0f*Time.deltaTime);
+		transform.position = Vector3.Lerp(transform.position, flightTarget, 14.0f*Time.deltaTime);
 		// When the magnet ends, a coin still in flight is collected at once.
 		if(!gameControl.isMagnet)
 			CollectCoin();

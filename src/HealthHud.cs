@@ -9,7 +9,7 @@ public class HealthHud : MonoBehaviour {
 	private GameControl gameControl;
 	private PlayerBehaviour player;
 
-	private Vector3 lifePos;
+	private Vector3 lifeScale;
 	private Vector3 opponentPos;
 	
 	// Use this for initialization
@@ -17,7 +17,7 @@ public class HealthHud : MonoBehaviour {
 		
 		gameControl = GameObject.FindGameObjectWithTag("GameControl").GetComponent<GameControl>();
 		player = GameObject.FindGameObjectWithTag("Player").GetComponent<PlayerBehaviour>();
-		lifePos = new Vector3();
+		lifeScale = new Vector3();
 		opponentPos = new Vector3(opponent.transform.localPosition.x, opponent.transform.localPosition.y, opponent.transform.localPosition.z);
 	}
 	
@@ -34,8 +34,8 @@ public class HealthHud : MonoBehaviour {
 		
 		// For example, life 30 of maxLife 100 gives a bar scale y of 0.7 and an opponent y of
 		// about 0.5 (0.7 * 0.71).
-		lifePos.Set(1, 1-(player.life/player.maxLife), 1); 
-		life.transform.localScale = Vector3.Lerp(life.transform.localScale, lifePos, Time.deltaTime * 3);
+		lifeScale.Set(1, 1-(player.life/player.maxLife), 1); 
+		life.transform.localScale = Vector3.Lerp(life.transform.localScale, lifeScale, Time.deltaTime * 3);
 		
 		opponentPos.Set(opponent.transform.localPosition.x, (1-(player.life/player.maxLife)) * 0.71f, opponent.transform.localPosition.z);
 		opponent.transform.localPosition = Vector3.Lerp(opponent.transform.localPosition, opponentPos, Time.deltaTime * 3);

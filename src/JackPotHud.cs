@@ -98,11 +98,11 @@ public class JackPotHud : MonoBehaviour {
     }
     
     /// <summary>
-    /// angle is the face index 0 to 9 passed from Sortear. Faces 4 and 8 award nothing, and faces 0
+    /// face is the face index 0 to 9 passed from Sortear. Faces 4 and 8 award nothing, and faces 0
     /// and 6 each give 100 coins.
     /// </summary>
-    void Activate(float angle){
-		switch((int)angle) {
+    void Activate(int face){
+		switch(face) {
 		case 7:
 			audioManager.jackpotFx.audio.PlayOneShot(audioManager.yes);
 			gameControl.StartDoubleCoins();

@@ -61,7 +61,7 @@ public class PlayerBehaviour : MonoBehaviour {
 	private int starsCountinRow;
 	public int starsNumberCombo;
 	public float starsComboTime;
-	private Vector3 tmpVector;
+	private Vector3 middleLanePos;
 
 	public bool invencible;
 
@@ -103,7 +103,7 @@ public class PlayerBehaviour : MonoBehaviour {
 		posVect = new Vector3();
 		enemyClose = false;
 		gameControl = GameObject.FindGameObjectWithTag("GameControl").GetComponent<GameControl>();
-		tmpVector = new Vector3();
+		middleLanePos = new Vector3();
 		life = maxLife;
 		starsCountinRow = 0;
 		starsInRow = false;
@@ -249,15 +249,15 @@ public class PlayerBehaviour : MonoBehaviour {
 		if (basicFsm.ActiveStateName == "GOING_LM") {
 			// GOING_LM and GOING_RM head for the middle lane at x 0.
 			if (transform.localPosition.x >= 0 - 0.5f) {
-				tmpVector.Set(0, transform.localPosition.y, transform.localPosition.z);
-				transform.localPosition = tmpVector;
+				middleLanePos.Set(0, transform.localPosition.y, transform.localPosition.z);
+				transform.localPosition = middleLanePos;
 				basicFsm.Fsm.Event("check");
 			}
 		}
 		if (basicFsm.ActiveStateName == "GOING_RM") {
 			if (transform.localPosition.x <= 0 + 0.5f) {
-				tmpVector.Set(0, transform.localPosition.y, transform.localPosition.z);
-				transform.localPosition = tmpVector;
+				middleLanePos.Set(0, transform.localPosition.y, transform.localPosition.z);
+				transform.localPosition = middleLanePos;
 				basicFsm.Fsm.Event("check");
 			}
 		}
@@ -272,14 +272,14 @@ public class PlayerBehaviour : MonoBehaviour {
 		playerAnimator.ResetTrigger("sliding");
 	}
 
-	private bool isAbove(Collider obj) {
+	private bool isAbove(Collider other) {
 		// One unit of tolerance: the player counts as above when its bottom is at most 1 below the
 		// obstacle top.
-		return GetComponent<Collider>().bounds.min.y + 1 >= obj.bounds.max.y;
+		return GetComponent<Collider>().bounds.min.y + 1 >= other.bounds.max.y;
 	}
 
-	private bool isBehind(Collider obj) {
-		return GetComponent<Collider>().bounds.max.z >= obj.bounds.min.z;
+	private bool isBehind(Collider other) {
+		return GetComponent<Collider>().bounds.max.z >= other.bounds.min.z;
 	}
 
 	public void SetAnimation() {
