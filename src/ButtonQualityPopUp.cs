@@ -38,8 +38,6 @@ public class ButtonQualityPopUp : MonoBehaviour
 	
 	void OnStateChanged(object sender, GestureStateChangeEventArgs e)
 	{
-        TapGesture gesture = sender as TapGesture;
-
         switch (e.State)
         {
             case Gesture.GestureState.Began:

@@ -190,12 +190,12 @@ public class FieldsController : MonoBehaviour
 	//
 	// Questions to focus on this field
 	//	
-	void MSGRequestFocus(object myName)
+	void MSGRequestFocus(object fieldName)
 	{
 		
 		
 		// The argument must be a string, namely a GameObject name.
-		string nameRequested = (string)myName;
+		string nameRequested = (string)fieldName;
 		
 		// The matching field takes focus. Every other field is validated, and the focused one is
 		// not.
@@ -213,7 +213,7 @@ public class FieldsController : MonoBehaviour
 	
 				// Limits and keyboard type for the focused field are copied here and used by
 				// LimitsOK and OpenTouchKeyboard until focus moves.
-				this.currMaxChars = this.selectedField.GetComponent<FieldBehaviour>().maxChars; ;
+				this.currMaxChars = this.selectedField.GetComponent<FieldBehaviour>().maxChars;
 				this.currKeyboardType = this.selectedField.GetComponent<FieldBehaviour>().keyboardType;
 				this.currCheckBounds = this.selectedField.GetComponent<FieldBehaviour>().limitToCollider;
 				this.currCheckMaxChars = this.selectedField.GetComponent<FieldBehaviour>().limitToMaxChars;
@@ -339,13 +339,13 @@ public class FieldsController : MonoBehaviour
 	//
 	// Verify if the content is valid for its field name
 	//
-	private void ValidateField(GameObject goVal)
+	private void ValidateField(GameObject fieldObject)
 	{
 		
 		// EMAIL and UF_BRAZIL also change the text's case even when invalid. Year must be 1912 to
 		// 2012 and age 1 to 99, both inclusive; an unknown validator is invalid.
-		FormValidatorType validatorType = goVal.GetComponent<FieldBehaviour>().validatorType;
-		string textToCheck = goVal.GetComponent<TextMesh>().text;
+		FormValidatorType validatorType = fieldObject.GetComponent<FieldBehaviour>().validatorType;
+		string textToCheck = fieldObject.GetComponent<TextMesh>().text;
 		bool validField = false;
 		
 		switch (validatorType)
@@ -367,11 +367,11 @@ public class FieldsController : MonoBehaviour
 				break;
 			case FormValidatorType.EMAIL:
 				validField = textToCheck.Contains("@") && textToCheck.Contains(".");
-				goVal.GetComponent<TextMesh>().text = textToCheck.ToLower();
+				fieldObject.GetComponent<TextMesh>().text = textToCheck.ToLower();
 				break;
 			case FormValidatorType.UF_BRAZIL:
 				validField = textToCheck.Length == 2;
-				goVal.GetComponent<TextMesh>().text = textToCheck.ToUpper();
+				fieldObject.GetComponent<TextMesh>().text = textToCheck.ToUpper();
 				break;
 			case FormValidatorType.AGE:
 				validField = this.IsNumberInRange(textToCheck, 1, 99);
@@ -386,11 +386,11 @@ public class FieldsController : MonoBehaviour
 		
 		if (validField)
 		{
-			goVal.SendMessage("MSGYouLoseYourFocusAndHaveValidData");
+			fieldObject.SendMessage("MSGYouLoseYourFocusAndHaveValidData");
 		}
 		else
 		{
-			goVal.SendMessage("MSGYouLoseYourFocusAndHaveInvalidData");
+			fieldObject.SendMessage("MSGYouLoseYourFocusAndHaveInvalidData");
 		}
 	}
 	

@@ -23,7 +23,6 @@ public class FormButton : MonoBehaviour
 
 	private void OnStateChanged(object sender, GestureStateChangeEventArgs e)
 	{
-		TapGesture gesture = sender as TapGesture;
 		switch (e.State)
 		{
 			case Gesture.GestureState.Began:

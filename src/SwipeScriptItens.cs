@@ -11,7 +11,7 @@ public class SwipeScriptItens : MonoBehaviour {
 	private Vector3 startPosition;
 	private Vector3 startPositionScroll;
     private Vector3 targetPosition;
-    private Vector3 cte;
+    private Vector3 resetOrigin;
 	public bool moved;
 	public GameObject itens;
 	public GameObject scroll;
@@ -45,16 +45,16 @@ public class SwipeScriptItens : MonoBehaviour {
 
 		GetComponent<SimpleTapGesture>().StateChanged += delegate(object sender, TouchScript.Events.GestureStateChangeEventArgs args)
 		{
-			SimpleTapGesture s = sender as SimpleTapGesture;
+			SimpleTapGesture gesture = sender as SimpleTapGesture;
 			switch (args.State)
 			{
 				case TouchScript.Gestures.Gesture.GestureState.Began:
 					moved = false;
-					firstPosition = (Vector3)s.ScreenPosition;
-					startPosition = (Vector3)s.ScreenPosition;
+					firstPosition = gesture.ScreenPosition;
+					startPosition = gesture.ScreenPosition;
 				break;
 				case TouchScript.Gestures.Gesture.GestureState.Changed:
-					targetPosition = (Vector3)s.ScreenPosition;
+					targetPosition = gesture.ScreenPosition;
 					// The screen-pixel delta is divided by 25, so a 50 px drag moves the list 2
 					// units.
 					itens.transform.Translate(0f, (targetPosition.y - startPosition.y) / 25f, 0f);
@@ -87,19 +87,19 @@ public class SwipeScriptItens : MonoBehaviour {
 				break;
 				case TouchScript.Gestures.Gesture.GestureState.Ended:
 					// On release the whole drag since Began is added as a fling at half the drag
-					// rate: 100 px adds 2 to the target y. cte keeps x and z at the reset origin.
-					targetPosition.Set(cte.x, itens.transform.localPosition.y + (targetPosition.y - firstPosition.y) / 50f, cte.z);
+					// rate: 100 px adds 2 to the target y. x and z stay at resetOrigin.
+					targetPosition.Set(resetOrigin.x, itens.transform.localPosition.y + (targetPosition.y - firstPosition.y) / 50f, resetOrigin.z);
 					moved = true;
 				break;
 				case TouchScript.Gestures.Gesture.GestureState.Cancelled:
-					targetPosition.Set(cte.x, itens.transform.localPosition.y + (targetPosition.y - firstPosition.y) / 50f, cte.z);
+					targetPosition.Set(resetOrigin.x, itens.transform.localPosition.y + (targetPosition.y - firstPosition.y) / 50f, resetOrigin.z);
 					moved = true;
 				break;
 				case TouchScript.Gestures.Gesture.GestureState.Failed:
 					// we verify for null after the itens is destroyed
 					if(gameObject!=null && itens != null)
 					{
-						targetPosition.Set(cte.x, itens.transform.localPosition.y + (targetPosition.y - firstPosition.y) / 50f, cte.z);
+						targetPosition.Set(resetOrigin.x, itens.transform.localPosition.y + (targetPosition.y - firstPosition.y) / 50f, resetOrigin.z);
 						moved = true;
 					}
 
@@ -116,7 +116,7 @@ public class SwipeScriptItens : MonoBehaviour {
 		// Counts StoreItem and ItemFreeCoinBehaviour children together. GetComponentsInChildren
 		// skips inactive children by default.
 		qtdeItens = 0;
-		foreach (StoreItem youror in itens.GetComponentsInChildren<StoreItem>())
+		foreach (StoreItem storeItem in itens.GetComponentsInChildren<StoreItem>())
         {
 			qtdeItens ++;
 		}
@@ -156,7 +156,7 @@ public class SwipeScriptItens : MonoBehaviour {
 		ratio = offsetUse / -offsetScroll;
 		newScrollPos = new Vector3();
 		itens.transform.localPosition = new Vector3(0f, 0f, 0f);
-        cte = new Vector3(itens.transform.localPosition.x, itens.transform.localPosition.y, itens.transform.localPosition.z);
+        resetOrigin = new Vector3(itens.transform.localPosition.x, itens.transform.localPosition.y, itens.transform.localPosition.z);
 
         if (count)
         {
