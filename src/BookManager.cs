@@ -21,16 +21,16 @@ public class BookManager : MonoBehaviour
 	{
 		// Pages after the first are laid in a row, each distancePages right of the one before.
 		// With the first at x 0 and distance 20, the rest sit at 20, 40 and so on.
-		float xPosAux = pages[0].transform.position.x;
+		float previousX = pages[0].transform.position.x;
 
 		for(int i=1; i < pages.Length; i++)
 		{
 
-			Vector3 auxVec = pages[i].transform.position;
-			auxVec.x = xPosAux + distancePages;
+			Vector3 pagePosition = pages[i].transform.position;
+			pagePosition.x = previousX + distancePages;
 
-			xPosAux = auxVec.x;
-			pages[i].transform.position = auxVec;
+			previousX = pagePosition.x;
+			pages[i].transform.position = pagePosition;
 		}
 
 		positionToGo = parentPages.transform.position;

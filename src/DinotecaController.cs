@@ -41,14 +41,14 @@ public class DinotecaController : MonoBehaviour {
 		// The ownership id is the entry's index in dinos, so reordering the array changes which
 		// cards show as owned.
 		foreach(DinoInfo dinoInfo in dinos){
-			GameObject g = Instantiate(dinoPrefab.gameObject) as GameObject;
+			GameObject dinoObject = Instantiate(dinoPrefab.gameObject) as GameObject;
 			if(ApplicationController.instance.HaveDino(currentId)){
-				g.GetComponent<DinoBehaviour>().SetDino(dinoInfo.nameDino,dinoInfo.bgDino,dinoInfo.imageDino,true,dinoInfo.exclusive);
+				dinoObject.GetComponent<DinoBehaviour>().SetDino(dinoInfo.nameDino,dinoInfo.bgDino,dinoInfo.imageDino,true,dinoInfo.exclusive);
 			} else {
-				g.GetComponent<DinoBehaviour>().SetDino(dinoInfo.nameDino,dinoInfo.bgDino,dinoInfo.imageDino,false,dinoInfo.exclusive);
+				dinoObject.GetComponent<DinoBehaviour>().SetDino(dinoInfo.nameDino,dinoInfo.bgDino,dinoInfo.imageDino,false,dinoInfo.exclusive);
 			}
 			currentId++;
-			slider.AddObjectSlider(g);
+			slider.AddObjectSlider(dinoObject);
 		}
 	}
 	

@@ -45,12 +45,12 @@ public class EggsFarmController : MonoBehaviour {
 
 		// Nest ids are positions in the order FindObjectsOfType returns them. The same id indexes
 		// Nests and the saved nest data.
-		MailBoxBehaviour[] nss = FindObjectsOfType(typeof(MailBoxBehaviour)) as MailBoxBehaviour[];
-		foreach (MailBoxBehaviour ns in nss) {
-			Nests.Add(ns);
+		MailBoxBehaviour[] foundNests = FindObjectsOfType(typeof(MailBoxBehaviour)) as MailBoxBehaviour[];
+		foreach (MailBoxBehaviour nest in foundNests) {
+			Nests.Add(nest);
 			// SetNestID must come before Refresh, because Refresh reads the id.
-			ns.SetNestID(Nests.Count-1);
-			ns.Refresh();
+			nest.SetNestID(Nests.Count-1);
+			nest.Refresh();
 			
 		}
 

@@ -148,33 +148,33 @@ public class GiftScene : MonoBehaviour {
 			bigGold.SetActive(true);
 			// The float roll is truncated, as for the medium, small and idol ranges. For example,
 			// range (10, 20) gives 10 to 19, and 20 only on an exact max roll.
-			int tmp = (int)UnityEngine.Random.Range(rangeBigGold.x, rangeBigGold.y);
-			ApplicationController.instance.SetTotalStars(ApplicationController.instance.GetTotalStars() + tmp);
-			texto.text = tmp.ToString() + " " + goldText;
+			int amount = (int)UnityEngine.Random.Range(rangeBigGold.x, rangeBigGold.y);
+			ApplicationController.instance.SetTotalStars(ApplicationController.instance.GetTotalStars() + amount);
+			texto.text = amount.ToString() + " " + goldText;
 			sorteou = true;
 			
 		}
 		else if(Sorteado(mediumGoldProb)){
 			mediumGold.SetActive(true);
-			int tmp = (int)UnityEngine.Random.Range(rangeMediumGold.x, rangeMediumGold.y);
-			ApplicationController.instance.SetTotalStars(ApplicationController.instance.GetTotalStars() + tmp);
-			texto.text = tmp.ToString() + " " + goldText;
+			int amount = (int)UnityEngine.Random.Range(rangeMediumGold.x, rangeMediumGold.y);
+			ApplicationController.instance.SetTotalStars(ApplicationController.instance.GetTotalStars() + amount);
+			texto.text = amount.ToString() + " " + goldText;
 			sorteou = true;
 			
 		}
 		else if(Sorteado(smallGoldProb)){
 			smallGold.SetActive(true);
-			int tmp = (int)UnityEngine.Random.Range(rangeSmallGold.x, rangeSmallGold.y);
-			ApplicationController.instance.SetTotalStars(ApplicationController.instance.GetTotalStars() + tmp);
-			texto.text = tmp.ToString() + " " + goldText;
+			int amount = (int)UnityEngine.Random.Range(rangeSmallGold.x, rangeSmallGold.y);
+			ApplicationController.instance.SetTotalStars(ApplicationController.instance.GetTotalStars() + amount);
+			texto.text = amount.ToString() + " " + goldText;
 			sorteou = true;
 			
 		}
 		else if(Sorteado(idolProb)){
 			idol.SetActive(true);
-			int tmp = (int)UnityEngine.Random.Range(rangeIdol.x, rangeIdol.y);
-			ApplicationController.instance.SpecialCoinCountPlus(tmp);
-			texto.text = tmp.ToString() + " " + idolText;
+			int amount = (int)UnityEngine.Random.Range(rangeIdol.x, rangeIdol.y);
+			ApplicationController.instance.SpecialCoinCountPlus(amount);
+			texto.text = amount.ToString() + " " + idolText;
 			sorteou = true;
 			
 		}
@@ -201,8 +201,7 @@ public class GiftScene : MonoBehaviour {
 	/// Random.value lies in [0, 1], so prob 1 always passes and prob 0 passes only on an exact 0.
 	/// </summary>
 	bool Sorteado(float prob) {
-		float tmp = UnityEngine.Random.value;
-		if(tmp <= prob)
+		if(UnityEngine.Random.value <= prob)
 			return true;
 		else 
 			return false;

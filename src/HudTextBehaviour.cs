@@ -21,14 +21,13 @@ public class HudTextBehaviour : MonoBehaviour {
 	/// <summary>
 	/// Sets the text.
 	/// </summary>
-	/// <param name='x'>
+	/// <param name='number'>
 	/// Número passado como parâmetro
 	/// </param>
-	public void SetText( int x ) {
+	public void SetText( int number ) {
 		// For example, SetText(42) shows "42".
-		string tmp = string.Format("{0}", x);
 		if (guiText != null) {
-			guiText.text = tmp;		
+			guiText.text = string.Format("{0}", number);		
 		}
 	}
 	
@@ -39,9 +38,8 @@ public class HudTextBehaviour : MonoBehaviour {
 	/// String passada como parâmetro.
 	/// </param>
 	public void SetText( string s ) {
-		string tmp = string.Format("{0}", s);
 		if (guiText != null) {
-			guiText.text = tmp;	
+			guiText.text = string.Format("{0}", s);	
 		}
 	}
 }

@@ -101,7 +101,7 @@ public class LoadSceneButton : MonoBehaviour {
 
 			}
 
-				iTween.PunchScale(gameObject, -new Vector3(1,1,1),0.5f);
+				iTween.PunchScale(gameObject, -Vector3.one,0.5f);
 
 				LoadScene();
 

@@ -65,9 +65,9 @@ public class MailBoxBehaviour : MonoBehaviour {
 	public void SetNestID(int id){
 		idMailBox = id;
 		// Child buttons send the nest id as their parameter.
-		ButtonSendMessage[] b = GetComponentsInChildren<ButtonSendMessage>();
-		foreach(ButtonSendMessage bs in b){
-			bs.parameter = id;
+		ButtonSendMessage[] buttons = GetComponentsInChildren<ButtonSendMessage>();
+		foreach(ButtonSendMessage button in buttons){
+			button.parameter = id;
 		}
 	}
 

@@ -9,7 +9,7 @@ public class PlantoLookAt : MonoBehaviour {
 		// A fixed world point, read again every frame.
 		lookPos = new Vector3(0,10,-2);
 		// The parent is always reset to unit scale.
-		gameObject.transform.parent.transform.localScale = new Vector3(1, 1, 1);
+		gameObject.transform.parent.transform.localScale = Vector3.one;
 	}
 	
 	// Update is called once per frame

@@ -20,7 +20,7 @@ public class SliderBookBehaviour : MonoBehaviour
 	{
 		bookManager = FindObjectOfType(typeof(BookManager)) as BookManager;
 
-			(GetComponent<SimpleTapGesture>() as SimpleTapGesture).StateChanged += delegate(object sender, GestureStateChangeEventArgs args) 
+			GetComponent<SimpleTapGesture>().StateChanged += delegate(object sender, GestureStateChangeEventArgs args) 
 			{
 				SimpleTapGesture gesture = sender as SimpleTapGesture;
 

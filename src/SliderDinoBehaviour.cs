@@ -35,7 +35,6 @@ public class SliderDinoBehaviour : MonoBehaviour
         previousArrow.SetActive(false);
         currentPosition = moveObjectSlider.position;
         positionToGo = moveObjectSlider.position;
-        float initialPositon = currentPosition.x;
 
         GetComponent<SimpleTapGesture>().StateChanged += (object sender, GestureStateChangeEventArgs args) =>
         {

@@ -13,18 +13,18 @@ public class SwipeScriptPlayers : MonoBehaviour {
 	void Start () {
 		if(GetComponent<TouchScript.Gestures.FlickGesture>()!=null)
 		{
-			GetComponent<TouchScript.Gestures.FlickGesture>().StateChanged += new System.EventHandler<TouchScript.Events.GestureStateChangeEventArgs>(onChanged);
+			GetComponent<TouchScript.Gestures.FlickGesture>().StateChanged += onChanged;
 		}
 	}
 
 	void onChanged(object sender, TouchScript.Events.GestureStateChangeEventArgs gestureStateChangeEventArgs)
 	{
-		TouchScript.Gestures.FlickGesture target =  sender as TouchScript.Gestures.FlickGesture;
+		TouchScript.Gestures.FlickGesture gesture =  sender as TouchScript.Gestures.FlickGesture;
 		if(gestureStateChangeEventArgs.State == TouchScript.Gestures.Gesture.GestureState.Recognized)
 		{
 			// A leftward flick (negative x) calls moveRight. A zero or rightward flick calls
 			// moveLeft.
-			if(target.ScreenFlickVector.x < 0)
+			if(gesture.ScreenFlickVector.x < 0)
 			{
 				changeCharBtnRight.moveRight();
 			}

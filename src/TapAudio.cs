@@ -9,7 +9,7 @@ public class TapAudio : MonoBehaviour {
 	
 		if(GetComponent<TouchScript.Gestures.TapGesture>()!=null)
 		{
-			GetComponent<TouchScript.Gestures.TapGesture>().StateChanged += new System.EventHandler<TouchScript.Events.GestureStateChangeEventArgs>(OnStateChanged);
+			GetComponent<TouchScript.Gestures.TapGesture>().StateChanged += OnStateChanged;
 		}
 	}
 	
@@ -23,8 +23,7 @@ public class TapAudio : MonoBehaviour {
 	/// </summary>
 	private void OnStateChanged(object sender, TouchScript.Events.GestureStateChangeEventArgs e)
 	{
-		TouchScript.Gestures.Gesture.GestureState state = e.State;
-		switch (state)
+		switch (e.State)
 		{
 			case TouchScript.Gestures.Gesture.GestureState.Began:
 				AudioManager.PlaySFX(audio, false);

@@ -14,7 +14,7 @@ public class TimeScaleTouch : MonoBehaviour {
 		pressed = false;
 		if(GetComponent<TapGesture>()!=null)
 		{
-			GetComponent<TapGesture>().StateChanged += new System.EventHandler<GestureStateChangeEventArgs>(OnStateChanged);
+			GetComponent<TapGesture>().StateChanged += OnStateChanged;
 		}
 	}
 	

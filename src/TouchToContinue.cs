@@ -8,7 +8,7 @@ public class TouchToContinue : MonoBehaviour {
 
 		if(GetComponent<TouchScript.Gestures.TapGesture>()!=null)
 		{
-			GetComponent<TouchScript.Gestures.TapGesture>().StateChanged += new System.EventHandler<GestureStateChangeEventArgs>(OnStateChanged);
+			GetComponent<TouchScript.Gestures.TapGesture>().StateChanged += OnStateChanged;
 		}
 	}
 	
@@ -39,7 +39,6 @@ public class TouchToContinue : MonoBehaviour {
 
 	private void LoadScene()
 	{
-		GiftScene scene = GameObject.FindObjectOfType (typeof(GiftScene)) as GiftScene;
 		// A new record goes to the highscore scene, otherwise to the end-game scene.
 		if (ApplicationController.instance.GotRecord ()) {
 						Application.LoadLevel ("NewHighscore");
