@@ -77,13 +77,13 @@ public class LiveObject : CollectableBehaviour {
 			// While animating, the pickup moves back along the track at speed units per second.
 			transform.Translate(0,0,-(Time.deltaTime*speed));
 
-		}
+			if(gameControl.isDownHillMode && gameControl.downhillDetectorOn)
+			{
+				// In downhill mode with the detector on, it also moves forward at twice the speed,
+				// which gives a net +speed while animating.
+				transform.Translate(0,0,2*(Time.deltaTime*speed));
+			}
 
-		if((anim) && (!gameControl.gameEnded) && gameControl.isDownHillMode && gameControl.downhillDetectorOn)
-		{
-			// In downhill mode with the detector on, it also moves forward at twice the speed,
-			// which gives a net +speed while animating.
-			transform.Translate(0,0,2*(Time.deltaTime*speed));
 		}
 
 
